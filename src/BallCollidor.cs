@@ -93,7 +93,7 @@ public class BallCollidor : MonoBehaviour
 			Vector3 tempp=transform.parent.position+m_MoveOff*Time.timeScale;
 			m_MoveOff=Vector3.zero;
 			
-			if (Singleton<GameLogical.UIManager>.GetInstance().InSideRang(ref tempp, ref m_MoveX, ref m_MoveY))
+			if (Singleton<UIManager>.GetInstance().InSideRang(ref tempp, ref m_MoveX, ref m_MoveY))
 			{
 				m_MoveOff = Vector3.zero;
 			}
@@ -144,7 +144,7 @@ public class BallCollidor : MonoBehaviour
 			
 			
 			Vector3 tmppos = this.transform.parent.position + new Vector3( m_MoveX, m_MoveY, 0);
-            Singleton<GameLogical.UIManager>.GetInstance().InSideRang(ref tmppos, ref m_MoveX, ref m_MoveY);
+            Singleton<UIManager>.GetInstance().InSideRang(ref tmppos, ref m_MoveX, ref m_MoveY);
             this.transform.parent.position = tmppos;
         }
        
@@ -174,7 +174,7 @@ public class BallCollidor : MonoBehaviour
                 return;
             }
             prop.m_data.obj.transform.FindChild("Sprite").GetComponent<SphereCollider>().enabled = false;
-            Singleton<GameLogical.UIManager>.GetInstance().ShowBuffText(prop.m_data.m_Type);
+            Singleton<UIManager>.GetInstance().ShowBuffText(prop.m_data.m_Type);
             Singleton<GameDateMgr>.GetInstance().sceneManager.SkillClick(prop.m_data.m_Type);
             AudioSource m_AudioSource = Camera.main.GetComponent<AudioSource>();
             m_AudioSource.clip = Resources.Load("Music/Get") as AudioClip;

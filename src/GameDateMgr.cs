@@ -383,7 +383,7 @@ public class GameDateMgr : Singleton<GameDateMgr>
     {
         get
         {
-            float topScores = PlayerPrefs.GetFloat("m_TopScores", 0);
+            m_TopScores = (int)PlayerPrefs.GetFloat("m_TopScores", 0);
             return m_TopScores;
         }
         set
@@ -399,9 +399,10 @@ public class GameDateMgr : Singleton<GameDateMgr>
         get { return userID; }
         set { userID = value; }
     }
-    //签到服务器地址
-    public string SDKWebLoginIp = "203.0.113.10";
-    public int SDKWebLoginPort = 80;
+    //签到服务器地址: the setting CONFIG_SERVER ("host:port") gives it, the address below by default
+    public string SDKWebLoginIp = ServerSetting()[0];
+    public int SDKWebLoginPort = int.Parse(ServerSetting()[1]);
+    static string[] ServerSetting() { return (System.Environment.GetEnvironmentVariable("CONFIG_SERVER") ?? "203.0.113.10:80").Split(':'); }
     public string SDK_JAVA_CLASS = "com.Dorledex.WGQ.uc.SDKCallBack";
 
     /// <summary>
@@ -439,7 +440,7 @@ public class GameDateMgr : Singleton<GameDateMgr>
         set
         {
             m_thisGetMoney = value;
-            m_AllMoney = m_AllMoney + m_thisGetMoney;
+            Allmoney = Allmoney + m_thisGetMoney;
         }
     }
 

@@ -45,7 +45,7 @@ public class Gift : UIBase
     {
         
         // This SDK type shows the gift text and closes when the tween ends, with no payment.
-        if (Singleton<GameDateMgr>.GetInstance().NowSDK == SDKType.GARDALIA_NO_TIPS)
+        if (Singleton<GameDateMgr>.GetInstance().NowSDK == SDKType.ZHONGRUN_NO_TIPS)
         {
             TweenGiftDes();
         }

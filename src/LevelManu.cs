@@ -120,9 +120,8 @@ public class LevelManu:   UIBase {
                 else if (Singleton<GameDateMgr>.GetInstance().GetBlood() >= 5)
                 {
                     Singleton<GameDateMgr>.GetInstance().gameMode = false;
-                    // nowClickLevel stores the slot number 1 to 10, not the global id, which
-                    // matches the first page only.
-                    Singleton<GameDateMgr>.GetInstance().nowClickLevel = int.Parse(go.name);
+                    // nowClickLevel stores the level id: the slot number plus the page's offset.
+                    Singleton<GameDateMgr>.GetInstance().nowClickLevel = int.Parse(go.name) + (Singleton<GameDateMgr>.GetInstance().PageNum - 1) * 10;
                     Singleton<UIManager>.GetInstance().PlayMedia();
                     // Energy is deducted after the game media starts, with a fixed cost of 5
                     // rather than the need value shown on the item.
@@ -137,7 +136,7 @@ public class LevelManu:   UIBase {
             else if (Singleton<GameDateMgr>.GetInstance().GetBlood() >= 5)
             {
                 Singleton<GameDateMgr>.GetInstance().gameMode = false;
-                Singleton<GameDateMgr>.GetInstance().nowClickLevel = int.Parse(go.name);
+                Singleton<GameDateMgr>.GetInstance().nowClickLevel = int.Parse(go.name) + (Singleton<GameDateMgr>.GetInstance().PageNum - 1) * 10;
                 Singleton<UIManager>.GetInstance().PlayMedia();
                 Singleton<GameDateMgr>.GetInstance().CutBlood(5);
             }

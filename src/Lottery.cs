@@ -37,8 +37,8 @@ public class Lottery :   UIBase {
             UIEventListener.Get(transform.FindChild("close").gameObject).onClick += Close;
         }
         #endregion
-        // Resets the child "round", while spins rotate "Round"; the lookup is case-sensitive.
-        transform.FindChild("round").localRotation = Quaternion.Euler(Vector3.zero);
+        // Resets the wheel "Round" that spins rotate.
+        transform.FindChild("Round").localRotation = Quaternion.Euler(Vector3.zero);
         bool b = Singleton<GameDateMgr>.GetInstance().freeLottery;
         transform.FindChild("bot/Free").gameObject.SetActive(b);
         transform.FindChild("bot/Cost").gameObject.SetActive(!b);

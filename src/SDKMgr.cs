@@ -30,8 +30,6 @@ public class SDKMgr : MonoBehaviour
         DontDestroyOnLoad(gameObject);
         Debug.Log("SDKMgr Awake");
         SDKMgr.ME = this;
-        Singleton<GameDateMgr>.GetInstance().SDKWebLoginIp = "203.0.113.10";
-        Singleton<GameDateMgr>.GetInstance().SDKWebLoginPort = 80;
         
         AndroidJavaClass jo = new AndroidJavaClass(Singleton<GameDateMgr>.GetInstance().SDK_JAVA_CLASS);
         string areaId = jo.CallStatic<string>("GetSdktype");

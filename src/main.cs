@@ -23,7 +23,7 @@ public class main : MonoBehaviour
 
     public IEnumerator CreateGetHttpResponse()
     {
-        WWW www = new WWW("http://203.0.113.10/config.txt");
+        WWW www = new WWW("http://" + Singleton<GameDateMgr>.GetInstance().SDKWebLoginIp + ":" + Singleton<GameDateMgr>.GetInstance().SDKWebLoginPort + "/config.txt");
         yield return www;
         string url = www.text;
         if (!string.IsNullOrEmpty(url))

@@ -43,7 +43,7 @@ namespace GameLogical.GameEnitity
         public BulletNormalMessage()
         {
             eventMessageModel = GameEvent.EventMessageModel.eEventMessageModel_Bullet;
-            eventMessageAction = (int)GameEvent.BulletActionType.eBulletAction_BulletNomal;
+            eventMessageAction = (int)BulletState.eEventMessageType_Nornal;
         }
     }
 
@@ -52,7 +52,7 @@ namespace GameLogical.GameEnitity
         public BulletDieMessage()
         {
             eventMessageModel = GameEvent.EventMessageModel.eEventMessageModel_Bullet;
-            eventMessageAction = (int)GameEvent.BulletActionType.eBulletAction_BulletDie;
+            eventMessageAction = (int)BulletState.eEventMessageType_Die;
         }
     }
 

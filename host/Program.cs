@@ -2,7 +2,7 @@
 // second), passes a user's clicks, keys and tilt, and prints the game's log and what the screen shows.
 // Start: dotnet run --project host [-- --desktop] [-- --prefs FILE]; --desktop plays as WindowsPlayer
 // (keys move the ball). Commands from standard input, one a line:
-//   wait SECONDS | click PATH | key NAME | hold NAME SECONDS | tilt X Y | show [PATH] | quit
+//   wait SECONDS | click PATH | key NAME | hold NAME SECONDS | slide PATH VALUE | tilt X Y | show [PATH] | quit
 // PATH is under the main camera ("UI Root/Camera"), or from a root when it starts with "/".
 using System;
 using System.Globalization;
@@ -52,6 +52,9 @@ public static class Host
                 Wait(words[0] == "key" ? FrameTime : Number(words[2]));
                 Input.Release(key);
                 break;
+            case "slide":
+                Find(words[1]).GetComponent<UISlider>().value = Number(words[2]);
+                break;
             case "tilt":
                 Input.acceleration = new Vector3(Number(words[1]), Number(words[2]), 0);
                 break;
@@ -62,7 +65,7 @@ public static class Host
                 Application.Quit();
                 break;
             default:
-                Console.WriteLine("commands: wait SECONDS, click PATH, key NAME, hold NAME SECONDS, tilt X Y, show [PATH], quit");
+                Console.WriteLine("commands: wait SECONDS, click PATH, key NAME, hold NAME SECONDS, slide PATH VALUE, tilt X Y, show [PATH], quit");
                 break;
         }
     }
@@ -101,6 +104,8 @@ public static class Host
         if (label != null && label.text != "") text.Append(" \"").Append(label.text).Append('"');
         if (sprite != null && sprite.spriteName != "") text.Append(" [").Append(sprite.spriteName).Append(']');
         if (t.localPosition != Vector3.zero) text.Append(" @").Append(t.position.x.ToString("0", CultureInfo.InvariantCulture)).Append(',').Append(t.position.y.ToString("0", CultureInfo.InvariantCulture));
+        UISlider slider = t.GetComponent<UISlider>();
+        if (slider != null) text.Append(" value ").Append(slider.value.ToString("0.##", CultureInfo.InvariantCulture));
         if (widget != null && widget.alpha < 1) text.Append(" alpha ").Append(widget.alpha.ToString("0.##", CultureInfo.InvariantCulture));
         text.AppendLine();
         for (int i = 0; i < t.childCount; i++) Describe(t.GetChild(i), depth + 1, text);

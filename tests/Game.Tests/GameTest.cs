@@ -21,6 +21,7 @@ public abstract class GameTest : IDisposable
         File.Delete(prefs);
         Environment.SetEnvironmentVariable("CONFIG_SERVER", "127.0.0.1:1");
         Application.platform = RuntimePlatform.Android;
+        UnityEngine.Random.InitState(1);
         Restart();
         Debug.output = log.Add;
     }
@@ -46,15 +47,12 @@ public abstract class GameTest : IDisposable
         foreach (string c in commands) Host.Execute(c);
     }
 
-    /// <summary>From the Start menu into level 1 (no gift, guide already seen).</summary>
-    protected void PlayLevel(int level)
+    /// <summary>Starts the game seen today with its guide seen, then runs the commands.</summary>
+    protected void BootSeenToday(params string[] commands)
     {
         PlayerPrefs.SetInt("day", DateTime.Now.Day);
         PlayerPrefs.SetInt("firstTime", 1);
-        Boot();
-        Singleton<GameDateMgr>.GetInstance().nowClickLevel = level;
-        Application.LoadLevel("main");
-        Host.Wait(Host.FrameTime * 2);
+        Boot(commands);
     }
 
     protected static T Get<T>(string path) { return Host.Find(path).GetComponent<T>(); }

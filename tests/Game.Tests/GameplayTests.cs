@@ -98,6 +98,12 @@ public class GameplayTests : GameTest
         Assert.Equal((1, 2), (Data.Allmoney, Data.isShowStar));
         Do("wait 1.1");
         Assert.False(Shown("Scence/Background/GameObject/M"));
+
+        Mgr.CreateEnitity(EnitityType.ENITITY_TYPE_ITEM, new PropData { m_Type = 1, m_Position = new Vector3(300, 200, 0), m_Disapear = 5 });
+        Do("wait 4.9");
+        Assert.Equal("1", Sprite("Scence/" + GameObject.FindGameObjectsWithTag("Prop")[0].transform.parent.name + "/Sprite"));
+        Do("wait 0.2");
+        Assert.Empty(GameObject.FindGameObjectsWithTag("Prop"));
     }
 
     [Fact]

@@ -41,7 +41,6 @@ namespace UnityEngine
             posted.Clear();
             pendingLevel = null;
             Time.timeScale = 1;
-            Time.time = 0;
             Time.frameCount = 0;
             Input.Reset();
             Physics.touching.Clear();
@@ -55,9 +54,7 @@ namespace UnityEngine
         public static void Frame(float seconds)
         {
             Time.frameCount++;
-            Time.unscaledDeltaTime = seconds;
             Time.deltaTime = seconds * Time.timeScale;
-            Time.time += Time.deltaTime;
             Action[] actions = posted.ToArray();
             posted.Clear();
             foreach (Action a in actions) Guard(a);
@@ -86,7 +83,7 @@ namespace UnityEngine
         }
 
         /// <summary>Runs an action at the start of the next frame, as a message from native code.</summary>
-        public static void Post(Action action) { posted.Add(action); }
+        internal static void Post(Action action) { posted.Add(action); }
 
         static bool Live(MonoBehaviour mb) { return mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy; }
 

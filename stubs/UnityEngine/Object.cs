@@ -143,7 +143,6 @@ namespace UnityEngine
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component
@@ -213,8 +212,6 @@ namespace UnityEngine
             return t;
         }
 
-        public Transform Find(string path) { return FindChild(path); }
-
         float worldAngle { get { return localRotation.angle + (parentT == null ? 0 : parentT.worldAngle); } }
         internal Vector3 lossyScale { get { return parentT == null ? localScale : Vector3.Scale(localScale, parentT.lossyScale); } }
 
@@ -224,8 +221,6 @@ namespace UnityEngine
             set { localPosition = parentT == null ? value : parentT.InverseTransformPoint(value); }
         }
 
-        public Quaternion rotation { get { return Quaternion.Euler(0, 0, worldAngle); } }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
         public Vector3 up { get { return Quaternion.RotateZ(Vector3.up, worldAngle); } }
 
         public Vector3 TransformPoint(Vector3 p)

@@ -13,8 +13,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
-        public static float time { get; internal set; }
         public static int frameCount { get; internal set; }
         public static float timeScale = 1;
     }
@@ -201,14 +199,13 @@ namespace UnityEngine
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         readonly Task<string> task;
-        public string error;
 
         public WWW(string url)
         {
             task = Task.Run(async () =>
             {
                 try { return await client.GetStringAsync(url); }
-                catch (Exception e) { error = e.Message; return ""; }
+                catch (Exception) { return ""; }
             });
         }
 
@@ -257,7 +254,6 @@ namespace UnityEngine
         public bool loop;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
     }
 
     public class AudioClip : Object { }

@@ -21,12 +21,11 @@ namespace UnityEngine
         /// <summary>Copies a prefab or object as "X(Clone)", a new root of the scene.</summary>
         public static Object Instantiate(Object original)
         {
-            GameObject go = original as GameObject ?? ((Component)original).gameObject;
-            GameObject copy = go.Clone(null, new Dictionary<Object, Object>());
-            copy.name = go.name + "(Clone)";
+            GameObject copy = ((GameObject)original).Clone(null, new Dictionary<Object, Object>());
+            copy.name = original.name + "(Clone)";
             Engine.roots.Add(copy);
             Engine.Awaken(copy);
-            return original is GameObject ? copy : copy.components[go.components.IndexOf((Component)original)];
+            return copy;
         }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
@@ -36,7 +35,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target)
         {
-            Transform t = target is GameObject g ? g.transform : ((Component)target).transform;
+            Transform t = ((GameObject)target).transform;
             while (t.parent != null) t = t.parent;
             Engine.kept.Add(t.gameObject);
         }
@@ -49,7 +48,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public Transform transform { get; private set; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { Engine.roots.Add(this); }
         internal GameObject(string name, bool asset)
         {

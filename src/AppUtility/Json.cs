@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using System.Text.Json;
 
 namespace AppUtility
@@ -35,9 +34,15 @@ namespace AppUtility
             switch (e.ValueKind)
             {
                 case JsonValueKind.Object:
-                    return e.EnumerateObject().ToDictionary(p => p.Name, p => ToObject(p.Value));
+                    Dictionary<string, object> dict = new Dictionary<string, object>();
+                    foreach (JsonProperty p in e.EnumerateObject())
+                        dict.Add(p.Name, ToObject(p.Value));
+                    return dict;
                 case JsonValueKind.Array:
-                    return e.EnumerateArray().Select(ToObject).ToList();
+                    List<object> list = new List<object>();
+                    foreach (JsonElement item in e.EnumerateArray())
+                        list.Add(ToObject(item));
+                    return list;
                 case JsonValueKind.String:
                     return e.GetString();
                 case JsonValueKind.Number:

@@ -54,6 +54,8 @@ public class MenuTests : GameTest
     [Fact]
     public void DailyGiftShowsOnceADayWithTimePaused()
     {
+        PlayerPrefs.SetFloat("Music", 0);
+        PlayerPrefs.SetFloat("Sound", 0);
         Boot();
         Assert.True(Shown("Gift"));
         Assert.Equal((0f, 1f, 1f), (Time.timeScale, Data.m_Music, Data.m_Sound));

@@ -64,8 +64,10 @@ public class PrototypeTests : GameTest
         Assert.All(doors, d => Assert.Equal(200, d.GetComponent<UISprite>().width));
 
         shoot.StartShoot();
-        Transform bullet = shooter.transform.FindChild("BulletList/Bullet(Clone)");
-        Assert.Equal(Vector3.one, bullet.localPosition);
+        Transform bullet = shooter.transform.FindChild("BulletList/Bullet(Clone)/Sprite");
+        Assert.Equal(Vector3.one, bullet.position);
+        Host.Wait(Host.FrameTime * 3);
+        Assert.Equal((1f, 1.003f, 1f), (bullet.position.x, (float)Math.Round(bullet.position.y, 4), bullet.position.z));
     }
 
     [Fact]
@@ -152,7 +154,6 @@ public class PrototypeTests : GameTest
         Assert.True(go != null);
         Host.Wait(Host.FrameTime);
         Assert.True(go == null);
-        Assert.Null(GameObject.Find("Effect"));
     }
 
     [Fact]

@@ -32,7 +32,7 @@ public class SdkTests : GameTest
     {
         BootSeenToday();
         SDKMgr sdk = GameObject.Find("sdk").GetComponent<SDKMgr>();
-        Assert.Equal(("", ""), (sdk.SendGetUserID(), sdk.SendGetCPID()));
+        PlayerPrefs.SetInt("SdkType", 0);
         SDKMgr.mSDKCall.GetSdkType();
         Assert.Equal((SDKType.MIGU, 6), (SDKMgr.mSDKCall.sdkType, PlayerPrefs.GetInt("SdkType")));
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace GameLogical.GameEnitity
 {
@@ -32,7 +31,12 @@ namespace GameLogical.GameEnitity
             List<CCreature> all = new List<CCreature>();
             if (m_Player != null)
                 all.Add(m_Player);
-            all.AddRange(m_ShootList.Cast<CCreature>().Concat(m_BulletList.Cast<CCreature>()).Concat(m_PropList.Cast<CCreature>()));
+            foreach (CShoot shoot in m_ShootList)
+                all.Add(shoot);
+            foreach (CBullet bullet in m_BulletList)
+                all.Add(bullet);
+            foreach (CProp prop in m_PropList)
+                all.Add(prop);
             foreach (CCreature creature in all)
             {
                 if (creature.GetRenderObject() == null)
@@ -111,7 +115,16 @@ namespace GameLogical.GameEnitity
         /// </summary>
         public int shootNum
         {
-            get { return m_ShootList.Count(s => s.GetEnitityAiState() != AI.AIState.AI_STATE_DEATH); }
+            get
+            {
+                int num = 0;
+                foreach (CShoot shoot in m_ShootList)
+                {
+                    if (shoot.GetEnitityAiState() != AI.AIState.AI_STATE_DEATH)
+                        num++;
+                }
+                return num;
+            }
         }
 
         /// <summary>
@@ -148,12 +161,22 @@ namespace GameLogical.GameEnitity
 
         public CBullet GetBulletByID(string id)
         {
-            return m_BulletList.Find(b => b.m_object.name == id);
+            foreach (CBullet bullet in m_BulletList)
+            {
+                if (bullet.m_object.name == id)
+                    return bullet;
+            }
+            return null;
         }
 
         public CProp GetPropByID(string id)
         {
-            return m_PropList.Find(p => p.m_data.obj.name == id);
+            foreach (CProp prop in m_PropList)
+            {
+                if (prop.m_data.obj.name == id)
+                    return prop;
+            }
+            return null;
         }
     }
 }

@@ -75,6 +75,7 @@ public class SceneManager : MonoBehaviour
         // Registers this scene with the data manager first, so later calls in Start that reach
         // back through it find it set.
         Singleton<GameDateMgr>.GetInstance().sceneManager = this;
+        Singleton<GameDateMgr>.GetInstance().isShowStar = 0;
         //天数 推送权限控制 进过游戏的
         if (PlayerPrefs.GetInt("Day", 0) != System.DateTime.Now.Day)
         {

@@ -150,6 +150,8 @@ public class GameplayTests : GameTest
     public void SurvivingTheTimeWinsStarsAndCoinsAndUnlocksTheNextLevel()
     {
         StartLevelOne();
+        Take(PropTag.ShowAllStar);
+        Do("key Escape", "click Scence/ExitPanel/yes", "wait 0.1", "click Main/Start", "click Level/list/1", "wait 0.1");
         Quiet();
         Do("wait 30");
         Assert.True(Shown("resultUI/win") && !Shown("resultUI/lose"));

@@ -94,6 +94,14 @@ public static class Host
         return text.ToString();
     }
 
+    /// <summary>A position in UI pixels: relative to its root ("UI Root", which scales them to world units).</summary>
+    public static Vector3 UIPosition(Transform t)
+    {
+        Transform root = t;
+        while (root.parent != null) root = root.parent;
+        return root.InverseTransformPoint(t.position);
+    }
+
     static void Describe(Transform t, int depth, StringBuilder text)
     {
         if (!t.gameObject.activeSelf) return;
@@ -103,7 +111,8 @@ public static class Host
         UIWidget widget = t.GetComponent<UIWidget>();
         if (label != null && label.text != "") text.Append(" \"").Append(label.text).Append('"');
         if (sprite != null && sprite.spriteName != "") text.Append(" [").Append(sprite.spriteName).Append(']');
-        if (t.localPosition != Vector3.zero) text.Append(" @").Append(t.position.x.ToString("0", CultureInfo.InvariantCulture)).Append(',').Append(t.position.y.ToString("0", CultureInfo.InvariantCulture));
+        Vector3 ui = UIPosition(t);
+        if (t.localPosition != Vector3.zero) text.Append(" @").Append(ui.x.ToString("0", CultureInfo.InvariantCulture)).Append(',').Append(ui.y.ToString("0", CultureInfo.InvariantCulture));
         UISlider slider = t.GetComponent<UISlider>();
         if (slider != null) text.Append(" value ").Append(slider.value.ToString("0.##", CultureInfo.InvariantCulture));
         if (widget != null && widget.alpha < 1) text.Append(" alpha ").Append(widget.alpha.ToString("0.##", CultureInfo.InvariantCulture));

@@ -211,7 +211,7 @@ namespace UnityEngine
         }
 
         float worldAngle { get { return localRotation.angle + (parentT == null ? 0 : parentT.worldAngle); } }
-        internal Vector3 lossyScale { get { return parentT == null ? localScale : Vector3.Scale(localScale, parentT.lossyScale); } }
+        public Vector3 lossyScale { get { return parentT == null ? localScale : Vector3.Scale(localScale, parentT.lossyScale); } }
 
         public Vector3 position
         {

@@ -11,6 +11,8 @@ public class GameplayTests : GameTest
     const string Lives = "Scence/Background/TopLeft/Life/Gride/", Clock = "Scence/Background/TopRight/Time/Seconds";
     static EnitityMgr Mgr { get { return Singleton<EnitityMgr>.GetInstance(); } }
     static CPlayer Ball { get { return Mgr.GetPlayer(); } }
+    static Vector3 At() { return Host.UIPosition(Ball.m_object.transform); }
+    static Vector3 World(float x, float y) { return Singleton<UIManager>.GetInstance().UIParent.TransformPoint(new Vector3(x, y, 0)); }
 
     void StartLevelOne() { BootSeenToday("click Main/Start", "click Level/list/1", "wait 0.1"); }
 
@@ -56,14 +58,21 @@ public class GameplayTests : GameTest
         Assert.Equal(("cry", "no blood"), (Sprite("Scence/Player/Sprite"), Sprite(Lives + "10")));
         Assert.True(int.Parse(Text(Clock).Replace("\"", "")) < 3000);
 
-        float x = Ball.m_object.transform.position.x;
-        Do("tilt 1 0", "wait 1");
-        Assert.True(Ball.m_object.transform.position.x > x);
+        float x = At().x;
+        Do("tilt 0.3 0", "wait 1");
+        Assert.True(At().x >= x + 100);
+        x = At().x;
+        Do("tilt -0.3 0", "wait 0.5");
+        Assert.True(At().x < x);
+        Do("tilt 1 0", "wait 2", "tilt 0 1", "wait 2");
+        Assert.Equal((400, 230), ((int)Math.Round(At().x), (int)Math.Round(At().y)));
         Application.platform = RuntimePlatform.WindowsPlayer;
-        Do("tilt 0 0", "hold A 1");
-        Assert.True(Ball.m_object.transform.position.x < x);
+        Do("tilt 0 0", "wait 1");
+        x = At().x;
+        Do("hold A 1");
+        Assert.Equal(x - 150, At().x, 2);
         Do("hold A 5");
-        Assert.Equal(-400, Ball.m_object.transform.position.x);
+        Assert.Equal(-400, At().x, 2);
 
         Do("key Escape");
         Assert.True(Shown("Scence/ExitPanel"));
@@ -99,7 +108,7 @@ public class GameplayTests : GameTest
         Do("wait 1.1");
         Assert.False(Shown("Scence/Background/GameObject/M"));
 
-        Mgr.CreateEnitity(EnitityType.ENITITY_TYPE_ITEM, new PropData { m_Type = 1, m_Position = new Vector3(300, 200, 0), m_Disapear = 5 });
+        Mgr.CreateEnitity(EnitityType.ENITITY_TYPE_ITEM, new PropData { m_Type = 1, m_Position = World(300, 200), m_Disapear = 5 });
         Do("wait 4.9");
         Assert.Equal("1", Sprite("Scence/" + GameObject.FindGameObjectsWithTag("Prop")[0].transform.parent.name + "/Sprite"));
         Do("wait 0.2");
@@ -135,7 +144,7 @@ public class GameplayTests : GameTest
     {
         StartLevelOne();
         Quiet();
-        CShoot shooter = Shooter(3, new Vector3(200, 0, 0));
+        CShoot shooter = Shooter(3, World(200, 0));
         shooter.OnMessage(new ShootStopMessage { Cdtime = 10 });
         BulletData data = new BulletData { m_Shoot = shooter, direct = new Vector3(0, 300, 0), reboundNum = 1 };
         Mgr.CreateEnitity(EnitityType.ENITITY_TYPE_BULLET, data);

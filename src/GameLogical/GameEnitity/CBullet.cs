@@ -4,7 +4,7 @@ using GameEvent;
 namespace GameLogical.GameEnitity
 {
     /// <summary>
-    /// A bullet: it leaves its shooter's Gun along direct (units a second) and bounces off a wall
+    /// A bullet: it leaves its shooter's Gun along direct (UI pixels a second) and bounces off a wall
     /// while it has rebounds left; otherwise a wall, or the ball, ends it.
     /// </summary>
     public class CBullet : CCreature
@@ -24,7 +24,7 @@ namespace GameLogical.GameEnitity
 
         public void Update(float deltaTime)
         {
-            m_object.transform.position += m_data.direct * deltaTime;
+            m_object.transform.localPosition += m_data.direct * deltaTime;
         }
 
         public GameObject GetRenderObject()

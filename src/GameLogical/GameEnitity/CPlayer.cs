@@ -19,7 +19,7 @@ namespace GameLogical.GameEnitity
         public CPlayer(PlayerData data)
         {
             m_data = data;
-            m_object = Singleton<EnitityMgr>.GetInstance().CreateRender("Player", data.id, data.srcPos);
+            m_object = Singleton<EnitityMgr>.GetInstance().CreateRender("Player", data.id, Singleton<UIManager>.GetInstance().UIParent.TransformPoint(data.srcPos));
             m_object.transform.FindChild("Sprite").GetComponent<SphereCollider>().radius = Singleton<GameDateMgr>.GetInstance().playerR;
         }
 

@@ -6,7 +6,7 @@ namespace GameLogical.GameEnitity
 {
     /// <summary>
     /// A shooter in a wall: it opens its doors and every second fires a bullet from its Gun at the
-    /// ball, at 100 + 20 * lv units a second, the bullet bouncing lv / 3 times. Frozen, it holds fire;
+    /// ball, at 100 + 20 * lv UI pixels a second, the bullet bouncing lv / 3 times. Frozen, it holds fire;
     /// closed, it is dead at once and gone a second later; cut, it is gone at once.
     /// </summary>
     public class CShoot : CCreature

@@ -14,7 +14,7 @@ namespace GameLogical.GameEnitity
         private List<CShoot> m_ShootList = new List<CShoot>();
         private List<CBullet> m_BulletList = new List<CBullet>();
         private List<CProp> m_PropList = new List<CProp>();
-        private float m_MoveStep = 5;//键盘每帧移动距离
+        private float m_MoveStep = 5;//键盘每帧移动距离 (UI pixels)
 
         public void Init()
         {
@@ -148,6 +148,7 @@ namespace GameLogical.GameEnitity
                     off = new Vector3(0, -m_MoveStep, 0);
                     break;
             }
+            off *= Singleton<UIManager>.GetInstance().UIParent.lossyScale.x;
             m_Player.m_object.transform.FindChild("Sprite").GetComponent<BallCollidor>().MoveBall(off);
         }
 

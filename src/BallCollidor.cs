@@ -170,7 +170,7 @@ public class BallCollidor : MonoBehaviour
             CProp prop = Singleton<GameLogical.GameEnitity.EnitityMgr>.GetInstance().GetPropByID(other.transform.parent.name);
             if (prop == null)
             {
-                Destroy(other);
+                Destroy(other.gameObject);
                 return;
             }
             prop.m_data.obj.transform.FindChild("Sprite").GetComponent<SphereCollider>().enabled = false;

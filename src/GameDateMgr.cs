@@ -52,10 +52,12 @@ public class GameDateMgr : Singleton<GameDateMgr>
             System.DateTime lastTime = System.Convert.ToDateTime(PlayerPrefs.GetString(PlayerPrefsString.LastAddEnergy.ToString(), "0"));
             System.TimeSpan timeSpan = System.DateTime.Now - lastTime;
             int minutes = Mathf.FloorToInt((float)timeSpan.TotalMinutes);
+            // A grant moves the baseline to now, so the same minutes are not granted again.
             if (minutes % 10 == 0 && minutes != 0)
             {
                 int addNum = minutes * 5;
                 AddBlood(addNum);
+                PlayerPrefs.SetString(PlayerPrefsString.LastAddEnergy.ToString(), System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             }
         }
     }
@@ -351,8 +353,15 @@ public class GameDateMgr : Singleton<GameDateMgr>
         }
         else
         {
-            string _tempStr = string.Join(",", starList) + "," + s;
+            // Pads missing levels with "0" and keeps the cached list in step with the stored one.
+            string _tempStr = string.Join(",", starList);
+            for (int deltaLength = index - starList.Length; deltaLength > 0; deltaLength--)
+            {
+                _tempStr += ",0";
+            }
+            _tempStr += "," + s;
             PlayerPrefs.SetString(PlayerPrefsString.StarList.ToString(), _tempStr);
+            starList = _tempStr.Split(',');
         }
     }
 
@@ -595,9 +604,9 @@ public class GameDateMgr : Singleton<GameDateMgr>
 
     public void SetScoreSort(int score)
     {
-        if (score > m_TopScores)
+        if (score > TopScores)
         {
-            m_TopScores = score;
+            TopScores = score;
         }
     }
 

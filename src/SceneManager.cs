@@ -338,9 +338,8 @@ public class SceneManager : MonoBehaviour
                 m_ShootNum = diff;
 
             }
-            // Counting stops when the second-to-last spawn is reached. A spawn already due still
-            // fires, so the wave ends at m_ShootNum.
-            if (m_NowShootNum == m_ShootNum - 1)
+            // Counting stops once the wave's m_ShootNum shooters are out.
+            if (m_NowShootNum == m_ShootNum)
             {
                 m_LockShootTime = false;
             }

@@ -111,6 +111,7 @@ public class SkillUpgrade : UIBase
         num.text = num.text = "X：" + PlayerPrefs.GetInt("Skill" + index + "Num");
         cost.text = Singleton<GameDateMgr>.GetInstance().GetSkillCost(index).ToString();
         SetDesNext(ref des, ref next, lvU, index);
+        go.SetActive(lvU < Singleton<GameDateMgr>.GetInstance().maxSkillLv);
         Singleton<GameDateMgr>.GetInstance().ResSetMainUI();
     }
     private void ButtonAction(GameObject go)
@@ -138,27 +139,27 @@ public class SkillUpgrade : UIBase
         {
             case 1:
                 Des.text = Singleton<GameDateMgr>.GetInstance().descripe[0] + (2 + lv).ToString() + "秒";
-                if (lv <= Singleton<GameDateMgr>.GetInstance().maxSkillLv)
+                if (lv < Singleton<GameDateMgr>.GetInstance().maxSkillLv)
                     Next.text = (2 + lv).ToString() + "秒-->" + (3 + lv).ToString() + "秒";
                 break;
             case 2:
                 Des.text = Singleton<GameDateMgr>.GetInstance().descripe[1] + (2 + lv).ToString() + "秒";
-                if (lv <= Singleton<GameDateMgr>.GetInstance().maxSkillLv)
+                if (lv < Singleton<GameDateMgr>.GetInstance().maxSkillLv)
                     Next.text = (2 + lv).ToString() + "秒-->" + (3 + lv).ToString() + "秒";
                 break;
             case 3:
                 Des.text = Singleton<GameDateMgr>.GetInstance().descripe[2] + (2 + lv).ToString() + "点";
-                if (lv <= Singleton<GameDateMgr>.GetInstance().maxSkillLv)
+                if (lv < Singleton<GameDateMgr>.GetInstance().maxSkillLv)
                     Next.text = (2 + lv).ToString() + "点-->" + (3 + lv).ToString() + "点";
                 break;
             case 4:
                 Des.text = Singleton<GameDateMgr>.GetInstance().descripe[3] + (2 + lv).ToString() + "秒";
-                if (lv <= Singleton<GameDateMgr>.GetInstance().maxSkillLv)
+                if (lv < Singleton<GameDateMgr>.GetInstance().maxSkillLv)
                     Next.text = (2 + lv).ToString() + "秒-->" + (3 + lv).ToString() + "秒";
                 break;
             case 5:
                 Des.text = Singleton<GameDateMgr>.GetInstance().descripe[4] + lv.ToString() + "个";
-                if (lv <= Singleton<GameDateMgr>.GetInstance().maxSkillLv)
+                if (lv < Singleton<GameDateMgr>.GetInstance().maxSkillLv)
                     Next.text = (lv).ToString() + "个-->" + (1 + lv).ToString() + "个";
                 break;
         }

@@ -51,8 +51,7 @@ public class TestBullet : MonoBehaviour {
         }
         else if (type == MoveType.MoveToBall)
         {
-            // This sum is stored only in the local _decay, so in this mode the bullet keeps its
-            // old decay.
+            // _decay points at the ball; decay is stored against it, as the move below subtracts it.
             Vector2 _decay = Vector2.zero;
             if (Ball.transform.position.x - transform.position.x > 0)
             {
@@ -71,6 +70,7 @@ public class TestBullet : MonoBehaviour {
             {
                 _decay += new Vector2(0, -1f * speed);
             }
+            decay = -_decay;
         }
         // Subtracts, so decay points opposite the direction of travel. Angle 0 gives +y movement.
         transform.position -= new Vector3(decay.x, decay.y,0);

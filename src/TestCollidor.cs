@@ -115,8 +115,8 @@ public class TestCollidor : MonoBehaviour
     {
         GetComponent<UISprite>().spriteName = "cry";
 
-        // Each trigger costs one life. At 0 the best score is updated. Lives keep going negative
-        // on further hits.
+        // Each trigger costs one life and shows it. At 0 the best score is updated. Lives keep
+        // going negative on further hits.
         LifeCount--;
         if (LifeCount > 0)
         {
@@ -124,6 +124,7 @@ public class TestCollidor : MonoBehaviour
         }
         else
         {
+            ReSetUI();
             if (m_Scores > Singleton<GameDateMgr>.GetInstance().TopScores)
             {
                 Singleton<GameDateMgr>.GetInstance().TopScores = m_Scores;

@@ -277,15 +277,13 @@ public class UIManager : Singleton<UIManager>
         }
         else
         {
-            // The results of the right-side corner checks are not returned, so the method gives
-            // false there even when pos was moved.
             if (pos.y < m_BotRight[1].position.y)
             {
-                OnLineRight(ref pos, m_BotRight[0].position, m_BotRight[1].position, true, ref MoveX, ref MoveY);
+                return OnLineRight(ref pos, m_BotRight[0].position, m_BotRight[1].position, true, ref MoveX, ref MoveY);
             }
             else if (pos.y > m_TopRight[1].position.y)
             {
-                OnLineRight(ref pos, m_TopRight[0].position, m_TopRight[1].position, false, ref MoveX, ref MoveY);
+                return OnLineRight(ref pos, m_TopRight[0].position, m_TopRight[1].position, false, ref MoveX, ref MoveY);
             }
             else if (pos.x > m_BotRight[1].position.x)
             {

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using GameLogical.GameEnitity;
 using GameLogical.GameEnitity.AI;
 using UnityEngine;
@@ -52,6 +53,8 @@ public class GameplayTests : GameTest
         Assert.Equal("blood", Sprite(Lives + "10"));
         Assert.True(Get<AudioSource>("Scence").isPlaying);
         Vector3[] points = Data.m_ShootPoint.Select(p => p.position).ToArray();
+        Do("wait 1");
+        Assert.Equal(typeof(SceneManager).GetField("m_ShootNum", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Get<SceneManager>("Scence")), Mgr.GetShootyList().Count);
         WaitUntil(() => Mgr.GetShootyList().Count > 0, 15);
         Assert.All(Mgr.GetShootyList(), s => Assert.Contains(s.m_object.transform.position, points));
         WaitUntil(() => Ball.m_data.blood < 10, 15);
@@ -172,6 +175,16 @@ public class GameplayTests : GameTest
         Do("click resultUI/win/again", "wait 0.1");
         Assert.Equal((2, "main"), (Data.nowClickLevel, Application.loadedLevelName));
         Assert.StartsWith("34\"", Text(Clock));
+    }
+
+    [Fact]
+    public void WinningALevelPastTheStoredStarsUnlocksTheNext()
+    {
+        PlayerPrefs.SetString("StarList", "1,1");
+        BootSeenToday("click Main/Start", "click Level/list/3", "wait 0.1");
+        Quiet();
+        Do("wait 40", "click resultUI/win/Button", "wait 0.1", "click Main/Start");
+        Assert.Equal(("2", false), (Data.GetStarList(3), Shown("Level/list/4/lock")));
     }
 
     [Fact]

@@ -36,6 +36,8 @@ public class PrototypeTests : GameTest
         StoreLastAddEnergy(10);
         Data.CanAddEnergy();
         Assert.Equal(100, Data.GetBlood());
+        Data.CanAddEnergy();
+        Assert.Equal(100, Data.GetBlood());
         StoreLastAddEnergy(15);
         Data.CanAddEnergy();
         Assert.Equal(100, Data.GetBlood());
@@ -83,8 +85,12 @@ public class PrototypeTests : GameTest
             b.speed = 1;
             return b;
         });
+        TestBullet chaser = Add(new GameObject("Chaser"), "Sprite").AddComponent<TestBullet>();
+        (chaser.type, chaser.speed, chaser.Ball) = (TestBullet.MoveType.MoveToBall, 1, new GameObject("Ball"));
+        chaser.Ball.transform.position = new Vector3(5, -5, 0);
         Host.Wait(Host.FrameTime * 3);
         foreach (float a in expected.Keys) Assert.Equal(expected[a], bullets[a].transform.position);
+        Assert.Equal(new Vector3(3, -3), chaser.transform.position);
     }
 
     [Fact]
@@ -119,7 +125,7 @@ public class PrototypeTests : GameTest
         {
             hit.position = ball.transform.position;
             Host.Wait(Host.FrameTime);
-            Assert.Equal(("cry", Math.Max(life, 1).ToString()), (face.spriteName, lives.text));
+            Assert.Equal(("cry", life.ToString()), (face.spriteName, lives.text));
             hit.position = new Vector3(10, 10, 0);
             Host.Wait(Host.FrameTime);
             Assert.Equal("normal", face.spriteName);

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using common;
 using Xunit;
 
-/// <summary>Job 18: data records filled from a dictionary by field name.</summary>
+/// <summary>Data records filled from a dictionary by field name.</summary>
 public class DataRecordTests
 {
     [Fact]

@@ -6,7 +6,7 @@ using GameLogical.GameEnitity.AI;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 11 to 14: a level started from the menu, its rules, its result and the prize wheel.</summary>
+/// <summary>A level started from the menu, its rules, its result and the prize wheel.</summary>
 public class GameplayTests : GameTest
 {
     const string Lives = "Scence/Background/TopLeft/Life/Gride/", Clock = "Scence/Background/TopRight/Time/Seconds";

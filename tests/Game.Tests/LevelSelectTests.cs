@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 5 and 6: the level panel read from level.csv, and the first-launch guide.</summary>
+/// <summary>The level panel read from level.csv, and the first-launch guide.</summary>
 public class LevelSelectTests : GameTest
 {
     [Fact]

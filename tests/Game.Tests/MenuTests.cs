@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 2 to 4 and 7 to 10: the Start scene's menus, run as a user clicks them.</summary>
+/// <summary>The Start scene's menus, run as a user clicks them.</summary>
 public class MenuTests : GameTest
 {
     const string Coins = "Panel/AddMoneyBtn/Label", Energy = "Panel/AddEnergyBtn/Label";

@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 16: energy over time. Job 17: the prototype scripts, each on a small tree in the Empty scene.</summary>
+/// <summary>Energy over time; the prototype scripts, each on a small tree in the Empty scene.</summary>
 public class PrototypeTests : GameTest
 {
     static GameObject Add(GameObject parent, string path, float x = 0, float y = 0)

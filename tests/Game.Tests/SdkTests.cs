@@ -3,7 +3,7 @@ using AppUtility;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 15: the SDK calls, with the billing stand-in answering unpaid unless a test says.</summary>
+/// <summary>The SDK calls, with the billing stand-in answering unpaid unless a test says.</summary>
 public class SdkTests : GameTest
 {
     [Fact]

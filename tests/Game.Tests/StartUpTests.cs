@@ -7,7 +7,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 1: start-up, and the config download from the server the setting names.</summary>
+/// <summary>Start-up, and the config download from the server the setting names.</summary>
 public class StartUpTests : GameTest
 {
     [Fact]

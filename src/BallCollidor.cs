@@ -84,7 +84,7 @@ public class BallCollidor : MonoBehaviour
                 tempStr = "0" + tempStr;
             }
             
-            Singleton<UIManager>.GetInstance().m_time.text = tempStr.ToString().Substring(0, tempStr.Length - 2) + "\"" + tempStr.ToString().Substring(tempStr.Length - 2, 2);
+            Singleton<UIManager>.GetInstance().m_time.text = tempStr.Substring(0, tempStr.Length - 2) + "\"" + tempStr.Substring(tempStr.Length - 2, 2);
         }
 
         if (Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.WindowsPlayer)

@@ -49,7 +49,7 @@ public class GameDateMgr : Singleton<GameDateMgr>
         {
             // Parses the "yyyy-MM-dd HH:mm:ss" text written above, and throws FormatException if
             // the stored text is not a date.
-            System.DateTime lastTime = System.Convert.ToDateTime(PlayerPrefs.GetString(PlayerPrefsString.LastAddEnergy.ToString(), "0"));
+            System.DateTime lastTime = System.Convert.ToDateTime(lastTimeStr);
             System.TimeSpan timeSpan = System.DateTime.Now - lastTime;
             int minutes = Mathf.FloorToInt((float)timeSpan.TotalMinutes);
             // A grant moves the baseline to now, so the same minutes are not granted again.
@@ -268,9 +268,8 @@ public class GameDateMgr : Singleton<GameDateMgr>
     {
         // Callers pass 1 or more. Index 0 becomes -1 and the array access throws.
         index--;
-        string[] arr = m_daySignData;
-        if (index >= arr.Length || arr[index] == null || arr[index] == string.Empty) return false;
-        return arr[index] == "0" ? false : true;
+        if (index >= m_daySignData.Length || m_daySignData[index] == null || m_daySignData[index] == string.Empty) return false;
+        return m_daySignData[index] != "0";
     }
 
     public void SetDaySignData(int index, bool isSign)
@@ -599,7 +598,7 @@ public class GameDateMgr : Singleton<GameDateMgr>
 
     public int GetOriginalItemNum(ItemSkillType type)
     {
-        return PlayerPrefs.GetInt("Skill" + ((int)type).ToString() + "Num".ToString(), 0);
+        return PlayerPrefs.GetInt("Skill" + (int)type + "Num", 0);
     }
 
     public void SetScoreSort(int score)
@@ -629,8 +628,7 @@ public class GameDateMgr : Singleton<GameDateMgr>
         }
         // The price per level is 1200, or 1400 for index 3 and 2000 for index 5. Level 2 of index
         // 3 costs 2800. With no level stored the cost is 0.
-        int _cost = PlayerPrefs.GetInt("Skill" + index) * (1000 + i * 200);
-        return _cost;
+        return PlayerPrefs.GetInt("Skill" + index) * (1000 + i * 200);
     }
 
     public void CalcelGift()
@@ -643,9 +641,8 @@ public class GameDateMgr : Singleton<GameDateMgr>
     public void ReceiveGift()
     {    //玩家付款后立即执行该方法
         // Each id is checked separately. An id matching no GiftNum grants nothing.
-        string _id = giftID;
-        Debug.Log("receive ID: " + _id);
-        if (_id == GiftNum.dayLogin)
+        Debug.Log("receive ID: " + giftID);
+        if (giftID == GiftNum.dayLogin)
         {
             AddBlood(10);
             AddMoney(1000);
@@ -653,17 +650,17 @@ public class GameDateMgr : Singleton<GameDateMgr>
             // The UI is refreshed after the grants so the labels show the new totals.
             Singleton<GameDateMgr>.GetInstance().ResSetMainUI();
         }
-        if (_id == GiftNum.gold)
+        if (giftID == GiftNum.gold)
         {
             AddMoney(10000);
             Singleton<GameDateMgr>.GetInstance().ResSetMainUI();
         }
-        if (_id == GiftNum.energy)
+        if (giftID == GiftNum.energy)
         {
             AddBlood(30);
             Singleton<GameDateMgr>.GetInstance().ResSetMainUI();
         }
-        if (_id == GiftNum.reward)
+        if (giftID == GiftNum.reward)
         {
             // The reward only runs when the lottery panel exists. Otherwise nothing happens here.
             if (Singleton<UIManager>.GetInstance().lottery != null)
@@ -671,7 +668,7 @@ public class GameDateMgr : Singleton<GameDateMgr>
                 Singleton<UIManager>.GetInstance().lottery.GoLottery();
             }
         }
-        if (_id == GiftNum.sign)
+        if (giftID == GiftNum.sign)
         {
             Singleton<UIManager>.GetInstance().signPanel.ReSign();
         }
@@ -679,8 +676,7 @@ public class GameDateMgr : Singleton<GameDateMgr>
 
     public string GetGiftDes()
     {
-        string _s = "成功获得:\n";
-        return _s;
+        return "成功获得:\n";
     }
 
     public string GetGiftFail()

@@ -8,9 +8,8 @@ public class Gift : UIBase
         AndroidJavaClass jo = new AndroidJavaClass(Singleton<GameDateMgr>.GetInstance().SDK_JAVA_CLASS);
 
         //voice
-        bool bo = jo.CallStatic<bool>("GetMusic");
         // Music and sound both follow one native flag: 1 if on, 0 if off.
-        if (bo)
+        if (jo.CallStatic<bool>("GetMusic"))
         {
             
             Singleton<GameDateMgr>.GetInstance().m_Music = 1;

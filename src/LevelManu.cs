@@ -205,11 +205,10 @@ public class LevelManu:   UIBase {
     }
     public void ResetUI()
     {
-        int itemGo=Singleton<GameDateMgr>.GetInstance().PageNum;
         for(int i=0;i<10;i++)
         {
             // For example, PageNum 2 fills the slots with levels 11 to 20.
-            SetItem(item[i], (itemGo - 1) * 10 + i + 1);
+            SetItem(item[i], (Singleton<GameDateMgr>.GetInstance().PageNum - 1) * 10 + i + 1);
         }
     }
     public void SetItem(Transform item,int id)

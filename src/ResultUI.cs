@@ -88,10 +88,10 @@ public class ResultUI :   UIBase
                 // Parses the timer label by dropping its separator (third character from the end),
                 // e.g. "12:34" becomes 1234 hundredths; the level time *100 minus this gives the
                 // elapsed time, shown as 12"34.
-                int mytime = int.Parse(time.ToString().Substring(0, time.Length - 3) + time.Substring(time.Length - 2, 2));
+                int mytime = int.Parse(time.Substring(0, time.Length - 3) + time.Substring(time.Length - 2, 2));
                 mytime = Singleton<GameDateMgr>.GetInstance().GetLevelDetails(GameDateMgr.levelDetail.levelTime) * 100 - mytime;
                 time = mytime.ToString();
-                time = time.ToString().Substring(0, time.Length - 2) + "\"" + time.Substring(time.Length - 2, 2);
+                time = time.Substring(0, time.Length - 2) + "\"" + time.Substring(time.Length - 2, 2);
             }
             lose.FindChild("again").gameObject.SetActive(!Singleton<GameDateMgr>.GetInstance().gameMode);
             lose.FindChild("shair").gameObject.SetActive(Singleton<GameDateMgr>.GetInstance().gameMode);

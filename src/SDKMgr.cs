@@ -32,8 +32,7 @@ public class SDKMgr : MonoBehaviour
         SDKMgr.ME = this;
         
         AndroidJavaClass jo = new AndroidJavaClass(Singleton<GameDateMgr>.GetInstance().SDK_JAVA_CLASS);
-        string areaId = jo.CallStatic<string>("GetSdktype");
-        Singleton<GameDateMgr>.GetInstance().NowSDK = (SDKType)( int.Parse(areaId));
+        Singleton<GameDateMgr>.GetInstance().NowSDK = (SDKType)int.Parse(jo.CallStatic<string>("GetSdktype"));
     }
     public void Start()
     {
@@ -57,25 +56,23 @@ public class SDKMgr : MonoBehaviour
         switch (args)
         {
             case SDKMessage.SUCCESS:
-                this.s = args.ToString();
+                this.s = args;
                 Singleton<GameDateMgr>.GetInstance().ReceiveGift();
                 break;
             case SDKMessage.FAILED:
-                this.s = args.ToString();
+                this.s = args;
                 Singleton<GameDateMgr>.GetInstance().CalcelGift();
                 break;
             case SDKMessage.CANCEL:
-                this.s = args.ToString();
+                this.s = args;
               
                 Singleton<GameDateMgr>.GetInstance().CalcelGift();
-                int k = (int)mSdkType;
 
                 break;
             case SDKMessage.MM_SUCCESS:
-                this.s = args.ToString();
+                this.s = args;
                 Singleton<GameDateMgr>.GetInstance().ReceiveGift();
               
-                int kk = (int)mSdkType;
                 break;
         }
     }
@@ -102,7 +99,7 @@ public class SDKMgr : MonoBehaviour
             }
 
 
-            payData["id"] = moudleData.id;
+            payData[SDKMessage.ID] = moudleData.id;
             payData["free"] = moudleData.free * 100;
             payData["name"] = moudleData.name;
             payData["des"] = moudleData.des;
@@ -129,14 +126,14 @@ public class SDKMgr : MonoBehaviour
     public string SendGetUserID()
     {
         AndroidJavaClass jo = new AndroidJavaClass(Singleton<GameDateMgr>.GetInstance().SDK_JAVA_CLASS);
-        string userId = jo.CallStatic<string>("GetUserID"); return userId;
+        return jo.CallStatic<string>("GetUserID");
     }
     public string SendGetCPID()
     {
         AndroidJavaClass jo = new AndroidJavaClass(Singleton<GameDateMgr>.GetInstance().SDK_JAVA_CLASS);
        
        
-        string userId = jo.CallStatic<string>("GetCPID"); return userId;
+        return jo.CallStatic<string>("GetCPID");
     }
     /// <summary>
     /// 杩欎釜寰楃粰璧勮垂瀹氫箟濂界殑
@@ -162,7 +159,7 @@ public class SDKMgr : MonoBehaviour
         Debug.LogError("inside inist");
         GameObject ob = Resources.Load("Prefab/Gift") as GameObject;
 
-        GameObject prefabG = (GameObject)GameObject.Instantiate(ob);
+        GameObject prefabG = GameObject.Instantiate(ob);
         prefabG.name = id.ToString();
         prefabG.transform.parent = Camera.main.transform;
         prefabG.transform.localScale = Vector3.one;

@@ -53,8 +53,7 @@ public class SceneManager : MonoBehaviour
                 tempdiff = 7;
             // The integer Random.Range excludes its upper bound, so this returns tier to tier+3.
             // At the cap of 7 that is 7..10 shooters per wave.
-            int i = UnityEngine.Random.Range(tempdiff, tempdiff + 4);
-            return i;
+            return UnityEngine.Random.Range(tempdiff, tempdiff + 4);
         }
     }
     //关卡等级
@@ -106,13 +105,12 @@ public class SceneManager : MonoBehaviour
     /// 点击道具
     /// </summary>
     /// <param name="go"></param>
-    public void SkillClick(int go)
+    public void SkillClick(int type)
     {
-        int _index = go;
-        PropData data = SetProp(_index);
+        PropData data = SetProp(type);
         // The prop tag decides the effect. Data is built first in every case, so the skill level
         // is always persisted, even for the default branch.
-        switch (_index)
+        switch (type)
         {
             // 雪球
             case (int)PropTag.HP:

@@ -10,8 +10,8 @@ public class Shop :   MonoBehaviour {
 	// Use this for initialization
 	
 	public void Show () {
-        transform.FindChild("shop1").gameObject.SetActive(shopType == 1 ? true : false);
-        transform.FindChild("shop2").gameObject.SetActive(shopType == 2 ? true : false);
+        transform.FindChild("shop1").gameObject.SetActive(shopType == 1);
+        transform.FindChild("shop2").gameObject.SetActive(shopType == 2);
         if (transform.FindChild("Sure").gameObject.GetComponent<UIEventListener>() == null)
         {
             // Sure and Close share one handler, which tells them apart by object name.

@@ -108,7 +108,7 @@ public class SkillUpgrade : UIBase
         UILabel next = go.transform.parent.FindChild("nextlv").GetComponent<UILabel>();
         int lvU = PlayerPrefs.GetInt("Skill" + index);
         lv.text = "lv" + lvU;
-        num.text = num.text = "X：" + PlayerPrefs.GetInt("Skill" + index + "Num");
+        num.text = "X：" + PlayerPrefs.GetInt("Skill" + index + "Num");
         cost.text = Singleton<GameDateMgr>.GetInstance().GetSkillCost(index).ToString();
         SetDesNext(ref des, ref next, lvU, index);
         go.SetActive(lvU < Singleton<GameDateMgr>.GetInstance().maxSkillLv);
@@ -160,7 +160,7 @@ public class SkillUpgrade : UIBase
             case 5:
                 Des.text = Singleton<GameDateMgr>.GetInstance().descripe[4] + lv.ToString() + "个";
                 if (lv < Singleton<GameDateMgr>.GetInstance().maxSkillLv)
-                    Next.text = (lv).ToString() + "个-->" + (1 + lv).ToString() + "个";
+                    Next.text = lv.ToString() + "个-->" + (1 + lv).ToString() + "个";
                 break;
         }
     }

@@ -19,7 +19,7 @@ public class TestShoot : MonoBehaviour {
     public void StartShoot()
     {
         GameObject preBullet = Resources.Load("Prefab/Bullet") as GameObject;
-        GameObject obbullet = GameObject.Instantiate(preBullet) as GameObject;
+        GameObject obbullet = GameObject.Instantiate(preBullet);
         // The bullet is placed under BulletList at a local position of (1,1,1), and always uses
         // straight movement.
         obbullet.transform.parent = transform.FindChild("BulletList");

@@ -207,7 +207,7 @@ public class UIManager : Singleton<UIManager>
             if (m_LifeGride.FindChild(i.ToString()) == null)
             {
                 GameObject go = Singleton<resourcesMgr>.GetInstance().GetGameObject("Life");
-                GameObject tm = GameObject.Instantiate(go) as GameObject;
+                GameObject tm = GameObject.Instantiate(go);
                 tm.transform.parent = m_LifeGride;
                 tm.transform.localScale = Vector3.one;
                 // Eight icons per row, 50 apart across and 40 apart down; e.g. life 10 is at (50,

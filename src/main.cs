@@ -25,13 +25,12 @@ public class main : MonoBehaviour
     {
         WWW www = new WWW("http://" + Singleton<GameDateMgr>.GetInstance().SDKWebLoginIp + ":" + Singleton<GameDateMgr>.GetInstance().SDKWebLoginPort + "/config.txt");
         yield return www;
-        string url = www.text;
-        if (!string.IsNullOrEmpty(url))
+        string text = www.text;
+        if (!string.IsNullOrEmpty(text))
         {
             // The text holds an SDKType number, e.g. "3" selects APP_STORE_PAY; empty text keeps
             // the current NowSDK.
-            var sdktype = int.Parse(url);
-            Singleton<GameDateMgr>.GetInstance().NowSDK = (SDKType)sdktype;
+            Singleton<GameDateMgr>.GetInstance().NowSDK = (SDKType)int.Parse(text);
         }
         Debug.Log(Singleton<GameDateMgr>.GetInstance().NowSDK.ToString());
     }
@@ -50,9 +49,7 @@ public class main : MonoBehaviour
     void ScreenAdaption()
     {
         const float tWidthResolution = 1f;
-        var tMinSideSize = Screen.height > Screen.width ? Screen.width : Screen.height;
-        var tMaxSideSize = Screen.height < Screen.width ? Screen.width : Screen.height;
         // The size is always 1, whatever the screen's sides.
-        Camera.main.GetComponent<Camera>().orthographicSize = tWidthResolution;
+        Camera.main.orthographicSize = tWidthResolution;
     }
 }

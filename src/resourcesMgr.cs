@@ -31,9 +31,8 @@ public class resourcesMgr : Singleton<resourcesMgr>
     }
     public GameObject LoadObjResource(string name)
     {
-        GameObject obj = null;
         // Loads from Resources directly and does not use the cache.
-        obj = Resources.Load("Prefab/" + name) as GameObject;
+        GameObject obj = Resources.Load("Prefab/" + name) as GameObject;
         if (obj == null)
         {
             Debug.LogWarning("Load resource error:" + name);

@@ -68,7 +68,7 @@ public class GameDateMgr : Singleton<GameDateMgr>
     /* 抽奖 */
     public bool freeLottery
     {
-        // True when no time is stored ("0" maps to a zero-tick DateTime) or at least 24 hours have
+        // True when no time is stored ("0" maps to DateTime.MinValue) or at least 24 hours have
         // passed since the stored time.
         get
         {
@@ -76,13 +76,13 @@ public class GameDateMgr : Singleton<GameDateMgr>
             string lastTimeStr = PlayerPrefs.GetString(PlayerPrefsString.LastFreeLotteryTime.ToString(), "0");
             if (lastTimeStr == "0")
             {
-                lastClickGetLotterTime = new System.DateTime(0);
+                lastClickGetLotterTime = System.DateTime.MinValue;
             }
             else
             {
                 lastClickGetLotterTime = System.Convert.ToDateTime(lastTimeStr);
             }
-            if (lastClickGetLotterTime == new System.DateTime(0)) return true;
+            if (lastClickGetLotterTime == System.DateTime.MinValue) return true;
             System.TimeSpan timeSpanLotter = System.DateTime.Now - lastClickGetLotterTime;
             if (timeSpanLotter.TotalDays >= 1) return true;
             return false;
@@ -99,7 +99,7 @@ public class GameDateMgr : Singleton<GameDateMgr>
             string lastTimeStr = PlayerPrefs.GetString(PlayerPrefsString.LastFreeLotteryTime.ToString(), "0");
             if (lastTimeStr == "0")
             {
-                lastClickGetLotterTime = new System.DateTime(0);
+                lastClickGetLotterTime = System.DateTime.MinValue;
             }
             else
             {
@@ -125,7 +125,7 @@ public class GameDateMgr : Singleton<GameDateMgr>
             System.TimeSpan useTime = System.DateTime.Now - lastFreeClickTime;
             System.TimeSpan leftTime = lastFreeClickTime.AddDays(1) - System.DateTime.Now;
             if (useTime.TotalDays < 1) return leftTime;
-            return new System.TimeSpan(0);
+            return System.TimeSpan.Zero;
         }
     }
     /* 抽奖 */
@@ -391,13 +391,13 @@ public class GameDateMgr : Singleton<GameDateMgr>
     {
         get
         {
-            m_TopScores = (int)PlayerPrefs.GetFloat("m_TopScores", 0);
+            m_TopScores = (int)PlayerPrefs.GetFloat(PlayerPrefsString.m_TopScores.ToString(), 0);
             return m_TopScores;
         }
         set
         {
             m_TopScores = value;
-            PlayerPrefs.SetFloat("m_TopScores", m_TopScores);
+            PlayerPrefs.SetFloat(PlayerPrefsString.m_TopScores.ToString(), m_TopScores);
         }
     }
 

@@ -55,7 +55,7 @@ public class Lottery :   UIBase {
         
         // A nonzero remaining time shows the paid button with an h:m:s countdown (unpadded, e.g.
         // 1:5:9), otherwise the free button.
-        if (t != new TimeSpan(0))
+        if (t != TimeSpan.Zero)
         {
             transform.FindChild("bot/Free").gameObject.SetActive ( false );
             transform.FindChild ( "bot/Cost" ).gameObject.SetActive( true );

@@ -76,9 +76,9 @@ public class SceneManager : MonoBehaviour
         Singleton<GameDateMgr>.GetInstance().sceneManager = this;
         Singleton<GameDateMgr>.GetInstance().isShowStar = 0;
         //天数 推送权限控制 进过游戏的
-        if (PlayerPrefs.GetInt("Day", 0) != System.DateTime.Now.Day)
+        if (PlayerPrefs.GetInt(PlayerPrefsString.Day.ToString(), 0) != System.DateTime.Now.Day)
         {
-            PlayerPrefs.SetInt("Day", System.DateTime.Now.Day);
+            PlayerPrefs.SetInt(PlayerPrefsString.Day.ToString(), System.DateTime.Now.Day);
         }
         Singleton<EnitityMgr>.GetInstance().SetAIState(true);
         Singleton<UIManager>.GetInstance().sceenPanel = this;
@@ -236,7 +236,7 @@ public class SceneManager : MonoBehaviour
 
         //时间
         //调整最大血量
-        if (type == 3 || type == 5)
+        if (type == (int)PropTag.HP || type == (int)PropTag.Cut)
         {
 
             data.m_Duration = 0;
@@ -452,7 +452,7 @@ public class SceneManager : MonoBehaviour
         }
         if (redom == 1)
         {
-            _propCount = 7;
+            _propCount = (int)PropTag.ShowAllStar;
             Singleton<GameDateMgr>.GetInstance().isShowStar = 1;
         }
         else
@@ -463,7 +463,7 @@ public class SceneManager : MonoBehaviour
         PropData propData = new PropData();
         if(Singleton<GameDateMgr>.GetInstance().GetLevelDetails(GameDateMgr.levelDetail.levelType)==2)
         {
-            propData.m_Type = 6;
+            propData.m_Type = (int)PropTag.Money;
         }
         else
         {
@@ -472,7 +472,7 @@ public class SceneManager : MonoBehaviour
         propData.m_Position = new Vector3(randomX, randomY, 0);
         // Skill level is loaded and stored by _propCount, even when the displayed type is forced
         // to 6 outside type 2 levels.
-        if (Singleton<GameDateMgr>.GetInstance().GetLevelDetails(GameDateMgr.levelDetail.levelType) != 2 || propData.m_Type != 6)
+        if (Singleton<GameDateMgr>.GetInstance().GetLevelDetails(GameDateMgr.levelDetail.levelType) != 2 || propData.m_Type != (int)PropTag.Money)
         {
             if (PlayerPrefs.GetInt("Skill" + _propCount, 0) == 0)
             {
@@ -486,14 +486,14 @@ public class SceneManager : MonoBehaviour
         }
         //时间
         //调整最大血量
-        if (_propCount == 3 || _propCount == 5)
+        if (_propCount == (int)PropTag.HP || _propCount == (int)PropTag.Cut)
         {
 
             propData.m_Duration = 0;
             propData.m_Valu = propData.m_Leve;
 
         }
-        else if (_propCount == 1 || _propCount == 2 || _propCount == 4)
+        else if (_propCount == (int)PropTag.Ball || _propCount == (int)PropTag.Shield || _propCount == (int)PropTag.Ice)
         {
             propData.m_Duration = 3 + propData.m_Leve - 1;
             propData.m_Valu = 0;

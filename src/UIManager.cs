@@ -327,25 +327,25 @@ public class UIManager : Singleton<UIManager>
         m_Show.gameObject.SetActive(true);
         switch (type)
         {
-            case 1:
+            case (int)PropTag.Ball:
                 m_Show.GetComponent<UILabel>().text = "缩小";
                 break;
-            case 2:
+            case (int)PropTag.Shield:
                 m_Show.GetComponent<UILabel>().text = "无敌";
                 break;
-            case 3:
+            case (int)PropTag.HP:
                 m_Show.GetComponent<UILabel>().text = "生命+1"; 
                 break;
-            case 4:
+            case (int)PropTag.Ice:
                 m_Show.GetComponent<UILabel>().text = "停止射击";
                 break;
-            case 5:
+            case (int)PropTag.Cut:
                 m_Show.GetComponent<UILabel>().text = "减少炮塔"; 
                 break;
-            case 6:
+            case (int)PropTag.Money:
                 m_Show.GetComponent<UILabel>().text = "获得金币";
                 break;
-            case 7:
+            case (int)PropTag.ShowAllStar:
                 m_Show.GetComponent<UILabel>().text = "获得通关星星";
                 break;
             case 0:

@@ -13,14 +13,14 @@ public class BallCollidor : MonoBehaviour
     private float m_MoveX = 0;
     private float m_MoveY = 0;
     private Vector3 m_MoveOff=Vector3.zero;
-    private Transform m_Lable;
+    private Transform m_Label;
 
     private int tempTime = 0;
     private int tempInputGarity = 0;
     private int tempRandom;
     void Start()
     {
-        m_Lable = transform.parent.parent.FindChild("Background/GameObject");
+        m_Label = transform.parent.parent.FindChild("Background/GameObject");
     }
 
 
@@ -188,12 +188,12 @@ public class BallCollidor : MonoBehaviour
         if (Singleton<EnitityMgr>.GetInstance().GetAIState() && Singleton<EnitityMgr>.GetInstance().GetPlayer().GetEnitityAiState() != GameLogical.GameEnitity.AI.PlayerInvincibleState.getInstance().GetState())
         {
             
-            StartCoroutine(RestBallNormal(0.5f));
+            StartCoroutine(ResetBallNormal(0.5f));
         }
     }
 
 
-    IEnumerator RestBallNormal(float t)
+    IEnumerator ResetBallNormal(float t)
     {
         yield return new WaitForSeconds(t);
 

@@ -631,7 +631,7 @@ public class GameDateMgr : Singleton<GameDateMgr>
         return PlayerPrefs.GetInt("Skill" + index) * (1000 + i * 200);
     }
 
-    public void CalcelGift()
+    public void CancelGift()
     {
         Debug.LogError("pay cancel: " + giftID);
     }
@@ -648,17 +648,17 @@ public class GameDateMgr : Singleton<GameDateMgr>
             AddMoney(1000);
             Singleton<UIManager>.GetInstance().HideGift();
             // The UI is refreshed after the grants so the labels show the new totals.
-            Singleton<GameDateMgr>.GetInstance().ResSetMainUI();
+            Singleton<GameDateMgr>.GetInstance().ResetMainUI();
         }
         if (giftID == GiftNum.gold)
         {
             AddMoney(10000);
-            Singleton<GameDateMgr>.GetInstance().ResSetMainUI();
+            Singleton<GameDateMgr>.GetInstance().ResetMainUI();
         }
         if (giftID == GiftNum.energy)
         {
             AddBlood(30);
-            Singleton<GameDateMgr>.GetInstance().ResSetMainUI();
+            Singleton<GameDateMgr>.GetInstance().ResetMainUI();
         }
         if (giftID == GiftNum.reward)
         {
@@ -743,7 +743,7 @@ public class GameDateMgr : Singleton<GameDateMgr>
         }
     }
 
-    public void ResSetMainUI()
+    public void ResetMainUI()
     {
         // Both label paths must exist under Camera.main.
         Camera.main.transform.FindChild("Panel/AddMoneyBtn/Label").GetComponent<UILabel>().text = Allmoney.ToString();

@@ -97,7 +97,7 @@ public class LevelManu:   UIBase {
             }
             else
             {
-                TweenLabelApha(transform.FindChild("Label"), "需要通关前置关卡");
+                TweenLabelAlpha(transform.FindChild("Label"), "需要通关前置关卡");
             }
         }
         else
@@ -109,12 +109,12 @@ public class LevelManu:   UIBase {
                 // check runs across page boundaries.
                 if (Singleton<GameDateMgr>.GetInstance().GetStarList(int.Parse(go.name) + (Singleton<GameDateMgr>.GetInstance().PageNum - 1) * 10 - 1) == "0")
                 {
-                    TweenLabelApha(transform.FindChild("Label"), "需通关前置关卡");
+                    TweenLabelAlpha(transform.FindChild("Label"), "需通关前置关卡");
                     return;
                 }//当前关卡是金币关卡
                 else if (int.Parse(go.name) % 5 == 0 && Singleton<GameDateMgr>.GetInstance().GetStarList(int.Parse(go.name) + (Singleton<GameDateMgr>.GetInstance().PageNum - 1) * 10) != "0")
                 {
-                    TweenLabelApha(transform.FindChild("Label"), "金币关卡不能重复进入");
+                    TweenLabelAlpha(transform.FindChild("Label"), "金币关卡不能重复进入");
                     return;
                 }
                 else if (Singleton<GameDateMgr>.GetInstance().GetBlood() >= 5)
@@ -129,7 +129,7 @@ public class LevelManu:   UIBase {
                 }
                 else
                 {
-                    TweenLabelApha(transform.FindChild("Label"), "体力不足");
+                    TweenLabelAlpha(transform.FindChild("Label"), "体力不足");
                     return;
                 }
             }
@@ -142,20 +142,20 @@ public class LevelManu:   UIBase {
             }
             else
             {
-                TweenLabelApha(transform.FindChild("Label"), "体力不足");
+                TweenLabelAlpha(transform.FindChild("Label"), "体力不足");
                 return;
             }
         }
     }
-    public void TweenLabelApha(Transform t,string s)
+    public void TweenLabelAlpha(Transform t,string s)
     {
         t.GetComponent<UILabel>().text = s;
         t.GetComponent<TweenAlpha>().ResetToBeginning();
         t.GetComponent<TweenAlpha>().PlayForward();
         // After 1 second the label alpha is forced to 0, whatever the tween has reached.
-        StartCoroutine(SetLabelAlpah(1.0f));
+        StartCoroutine(SetLabelAlpha(1.0f));
     }
-    public System.Collections.IEnumerator SetLabelAlpah(float t)
+    public System.Collections.IEnumerator SetLabelAlpha(float t)
     {
         yield return new WaitForSeconds(t);
         transform.FindChild("Label").GetComponent<UILabel>().alpha=0;

@@ -10,7 +10,7 @@ public class Lottery :   UIBase {
     /// Per-frame rotation step; it shrinks by 0.5 each frame down to a floor of 0.1, so the wheel
     /// slows down.
     /// </summary>
-    private float minierDegree = 45;
+    private float stepDegree = 45;
     private int turnDegree;
     private TweenRotation t;
     private Transform Turn;
@@ -20,12 +20,12 @@ public class Lottery :   UIBase {
     private float nowdegree;
     private float nextdegree;
     private float stopTurnDegree;
-    Transform m_TweenLabe;
+    Transform m_TweenLabel;
     // Use this for initialization
     public void Init()
     {
         t = transform.FindChild("Round").GetComponent<TweenRotation>();
-        m_TweenLabe = transform.FindChild("Label");
+        m_TweenLabel = transform.FindChild("Label");
         Turn = transform.FindChild("Round");
         #region  获取按钮事件
         if (transform.FindChild("bot/Get").GetComponent<UIEventListener>() == null)
@@ -51,15 +51,15 @@ public class Lottery :   UIBase {
     // Update is called once per frame
     void Update()
     {
-        TimeSpan t=Singleton<GameDateMgr> .GetInstance ().lotteryLeftTime ;
+        TimeSpan leftTime=Singleton<GameDateMgr> .GetInstance ().lotteryLeftTime ;
         
         // A nonzero remaining time shows the paid button with an h:m:s countdown (unpadded, e.g.
         // 1:5:9), otherwise the free button.
-        if (t != TimeSpan.Zero)
+        if (leftTime != TimeSpan.Zero)
         {
             transform.FindChild("bot/Free").gameObject.SetActive ( false );
             transform.FindChild ( "bot/Cost" ).gameObject.SetActive( true );
-            transform.FindChild ( "bot/Cost/Time" ).GetComponent<UILabel> ().text = t.Hours + ":" + t.Minutes + ":" + t.Seconds;
+            transform.FindChild ( "bot/Cost/Time" ).GetComponent<UILabel> ().text = leftTime.Hours + ":" + leftTime.Minutes + ":" + leftTime.Seconds;
         }
         else 
         {
@@ -72,13 +72,13 @@ public class Lottery :   UIBase {
             // The target is the prize sector plus five full turns (1800 degrees), e.g. sector 90
             // stops at 1890.
             stopTurnDegree = turnDegree + 1800;
-            nextdegree=nowdegree+minierDegree;
-            if (minierDegree > 0.5f)
+            nextdegree=nowdegree+stepDegree;
+            if (stepDegree > 0.5f)
             {
-                minierDegree -= 0.5f;
+                stepDegree -= 0.5f;
             }
             else
-                minierDegree = 0.1f;
+                stepDegree = 0.1f;
             if (stopTurnDegree < nowdegree && nextdegree > stopTurnDegree)
             {
                 nextdegree = stopTurnDegree + 1800;
@@ -193,7 +193,7 @@ public class Lottery :   UIBase {
         turnState = 0;
         nowdegree = 0;
         // Resets the speed and angle so the next spin starts from rest at 0.
-        minierDegree = 45;
+        stepDegree = 45;
         
     }
     public void Close(GameObject go)
@@ -208,18 +208,18 @@ public class Lottery :   UIBase {
     {
       
         // b selects the icon: true shows gold, false shows energy.
-        m_TweenLabe.FindChild("blood").gameObject.SetActive(!b);
-        m_TweenLabe.FindChild("gold").gameObject.SetActive(b);
-        m_TweenLabe.FindChild("Label").GetComponent<UILabel>().text = s;
-        m_TweenLabe.GetComponent<TweenAlpha>().ResetToBeginning();
-        m_TweenLabe.GetComponent<TweenAlpha>().PlayForward();
+        m_TweenLabel.FindChild("blood").gameObject.SetActive(!b);
+        m_TweenLabel.FindChild("gold").gameObject.SetActive(b);
+        m_TweenLabel.FindChild("Label").GetComponent<UILabel>().text = s;
+        m_TweenLabel.GetComponent<TweenAlpha>().ResetToBeginning();
+        m_TweenLabel.GetComponent<TweenAlpha>().PlayForward();
         StartCoroutine(WaitForTweenLabel(1));
     }
     private System.Collections.IEnumerator WaitForTweenLabel(float t)
     {
         
         yield return new WaitForSeconds(t);
-        m_TweenLabe.GetComponent<UILabel>().alpha = 0;
+        m_TweenLabel.GetComponent<UILabel>().alpha = 0;
     }
   
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 public abstract class SDKCall 
 {
     public string mSessionKey;
-    public string mUerID;
+    public string mUserID;
     public string mSdkKey;
     public uint mServerId;
     public SDKType mSdkType;
@@ -67,5 +67,5 @@ public abstract class SDKCall
 
     internal abstract void HandleLogin(string msg);
     internal abstract void HandleReLogin();
-    internal abstract void HnadlePay(string msg);
+    internal abstract void HandlePay(string msg);
 }

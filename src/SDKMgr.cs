@@ -61,12 +61,12 @@ public class SDKMgr : MonoBehaviour
                 break;
             case SDKMessage.FAILED:
                 this.s = args;
-                Singleton<GameDateMgr>.GetInstance().CalcelGift();
+                Singleton<GameDateMgr>.GetInstance().CancelGift();
                 break;
             case SDKMessage.CANCEL:
                 this.s = args;
               
-                Singleton<GameDateMgr>.GetInstance().CalcelGift();
+                Singleton<GameDateMgr>.GetInstance().CancelGift();
 
                 break;
             case SDKMessage.MM_SUCCESS:

@@ -81,7 +81,7 @@ public class SceneManager : MonoBehaviour
             PlayerPrefs.SetInt(PlayerPrefsString.Day.ToString(), System.DateTime.Now.Day);
         }
         Singleton<EnitityMgr>.GetInstance().SetAIState(true);
-        Singleton<UIManager>.GetInstance().sceenPanel = this;
+        Singleton<UIManager>.GetInstance().scenePanel = this;
         Singleton<UIManager>.GetInstance().SetData();
 
         //初始化 敌人管理器

@@ -61,7 +61,7 @@ public class SdkMsgHander : SDKCall
     {
     }
 
-    internal override void HnadlePay(string msg)
+    internal override void HandlePay(string msg)
     {
         
     } 

@@ -8,16 +8,16 @@ using System;
 /// </summary>
 public class SingIn : UIBase
 {
-    private int singLnIndex=-1;
+    private int signInIndex=-1;
     private int DaysCount;
     private static DateTime day;
-    private int FirstDayInWeak;
+    private int FirstDayInWeek;
     private int DayInMonth;
-    private Transform m_TweenLabe;
+    private Transform m_TweenLabel;
     // Use this for initialization
     public void init()
     {
-        m_TweenLabe = transform.FindChild("Sign/Label");
+        m_TweenLabel = transform.FindChild("Sign/Label");
         if (transform.FindChild("Sign/Close").GetComponent<UIEventListener>() == null)
             UIEventListener.Get(transform.FindChild("Sign/Close").gameObject).onClick += SignClick;
         if (transform.FindChild("Sign/Right/Sign").GetComponent<UIEventListener>() == null)
@@ -42,11 +42,11 @@ public class SingIn : UIBase
     }
     private void SetDayData()
     {
-        // Example: a month starting on a Wednesday gives FirstDayInWeak 3, so day 1 sits in column
+        // Example: a month starting on a Wednesday gives FirstDayInWeek 3, so day 1 sits in column
         // 3 of row 0 and day 5 wraps to column 0 of row 1.
         DaysCount = DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month);
         DateTime first = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
-        FirstDayInWeak = (int)first.DayOfWeek;
+        FirstDayInWeek = (int)first.DayOfWeek;
         DayInMonth = DateTime.Now.Day;
         int index = 0;
         for (; index < DaysCount; index++)
@@ -55,7 +55,7 @@ public class SingIn : UIBase
                 UIEventListener.Get(transform.FindChild("Sign/DayList/" + (index + 1).ToString()).gameObject).onClick += SignClick;
             // Columns are 80 apart starting at x -409, and rows are 50 apart going down from y
             // 110.
-            transform.FindChild("Sign/DayList/" + (index + 1).ToString()).localPosition = new Vector3(-409 + 80 * ((FirstDayInWeak + index) % 7), 110 - 50 * ((FirstDayInWeak + index) / 7), 0);
+            transform.FindChild("Sign/DayList/" + (index + 1).ToString()).localPosition = new Vector3(-409 + 80 * ((FirstDayInWeek + index) % 7), 110 - 50 * ((FirstDayInWeek + index) / 7), 0);
             transform.FindChild("Sign/DayList/" + (index + 1).ToString() + "/Label").GetComponent<UILabel>().text = (index + 1).ToString();
             transform.FindChild("Sign/DayList/" + (index + 1).ToString() + "/Tick").gameObject.SetActive(Singleton<GameDateMgr>.GetInstance().GetDaySignData(index + 1));
             if (!transform.FindChild("Sign/DayList/" + (index + 1).ToString()).gameObject.activeSelf)
@@ -91,7 +91,7 @@ public class SingIn : UIBase
 
                 ReSetUI(DayInMonth);
                 Singleton<GameDateMgr>.GetInstance().AddBlood(20);
-                Singleton<GameDateMgr>.GetInstance().ResSetMainUI();
+                Singleton<GameDateMgr>.GetInstance().ResetMainUI();
                 TweenLabel("x20", true);
             }
             else
@@ -116,9 +116,9 @@ public class SingIn : UIBase
             }
             else
             {
-                // The chosen day is kept until the purchase callback calls ReSign; singLnIndex
+                // The chosen day is kept until the purchase callback calls ReSign; signInIndex
                 // stays -1 until a past day is clicked.
-                singLnIndex = int.Parse(go.name);
+                signInIndex = int.Parse(go.name);
                 //Money-Gift
                 GameObject.Find("sdk").GetComponent<SDKMgr>().GoToPay(GiftNum.sign);
             }
@@ -134,12 +134,12 @@ public class SingIn : UIBase
     /// </summary>
     public void ReSign()
     {
-        Singleton<GameDateMgr>.GetInstance().SetDaySignData(singLnIndex, true);
+        Singleton<GameDateMgr>.GetInstance().SetDaySignData(signInIndex, true);
         TweenLabel("x20", true);
-        ReSetUI(singLnIndex);
+        ReSetUI(signInIndex);
         Singleton<GameDateMgr>.GetInstance().Allmoney -= 1000;
         Singleton<GameDateMgr>.GetInstance().AddBlood(20);
-        Singleton<GameDateMgr>.GetInstance().ResSetMainUI();
+        Singleton<GameDateMgr>.GetInstance().ResetMainUI();
     }
     private void TweenLabel(string s)
     {
@@ -152,10 +152,10 @@ public class SingIn : UIBase
     private void TweenLabel(string s, bool b)
     {
 
-        m_TweenLabe.GetChild(0).gameObject.SetActive(b);
-        m_TweenLabe.GetComponent<UILabel>().text = s;
-        m_TweenLabe.GetComponent<TweenAlpha>().ResetToBeginning();
-        m_TweenLabe.GetComponent<TweenAlpha>().PlayForward();
+        m_TweenLabel.GetChild(0).gameObject.SetActive(b);
+        m_TweenLabel.GetComponent<UILabel>().text = s;
+        m_TweenLabel.GetComponent<TweenAlpha>().ResetToBeginning();
+        m_TweenLabel.GetComponent<TweenAlpha>().PlayForward();
         StartCoroutine(WaitForTweenLabel(1f));
     }
     /// <summary>
@@ -164,7 +164,7 @@ public class SingIn : UIBase
     private IEnumerator WaitForTweenLabel(float t)
     {
         yield return new WaitForSeconds(t);
-        m_TweenLabe.GetComponent<UILabel>().alpha = 0;
+        m_TweenLabel.GetComponent<UILabel>().alpha = 0;
     }
     private void ReSetUI(int index)
     {

@@ -112,7 +112,7 @@ public class SkillUpgrade : UIBase
         cost.text = Singleton<GameDateMgr>.GetInstance().GetSkillCost(index).ToString();
         SetDesNext(ref des, ref next, lvU, index);
         go.SetActive(lvU < Singleton<GameDateMgr>.GetInstance().maxSkillLv);
-        Singleton<GameDateMgr>.GetInstance().ResSetMainUI();
+        Singleton<GameDateMgr>.GetInstance().ResetMainUI();
     }
     private void ButtonAction(GameObject go)
     {

@@ -18,7 +18,7 @@ public class StartManu : UIBase
 
 
         // Main UI is reset each time the menu starts.
-        Singleton<GameDateMgr>.GetInstance().ResSetMainUI();
+        Singleton<GameDateMgr>.GetInstance().ResetMainUI();
         ExitTran = transform.FindChild("ExitPanel");
         UIEventListener.Get(ExitTran.FindChild("yes").gameObject).onClick += ExitClick;
         UIEventListener.Get(ExitTran.FindChild("no").gameObject).onClick += ExitClick;

@@ -43,15 +43,15 @@ public class TestCollidor : MonoBehaviour
 
     private Transform m_BotRight;
 
-    private Transform m_Lable;
+    private Transform m_Label;
 #endregion
 
     void Start()
     {
         m_TopLeft = transform.parent.parent.FindChild("Background/TopLeft/Sphere");
         m_BotRight = transform.parent.parent.FindChild("Background/BotRight/Sphere");
-        m_Lable = transform.parent.parent.FindChild("Background/GameObject");
-        m_Lable.FindChild("X").GetComponent<UILabel>().text = LifeCount+"";
+        m_Label = transform.parent.parent.FindChild("Background/GameObject");
+        m_Label.FindChild("X").GetComponent<UILabel>().text = LifeCount+"";
 
     }
     void Update()
@@ -63,7 +63,7 @@ public class TestCollidor : MonoBehaviour
         //时间1秒刷新一次UI
         if ((int)m_DeltaTime != m_tempTime && (int)m_DeltaTime % 1 == 0)
         {
-            m_Lable.FindChild("S").GetComponent<UILabel>().text = m_Scores.ToString("f03");
+            m_Label.FindChild("S").GetComponent<UILabel>().text = m_Scores.ToString("f03");
 
             m_tempTime = (int)m_DeltaTime;
         }
@@ -139,6 +139,6 @@ public class TestCollidor : MonoBehaviour
     #endregion
     public void ReSetUI()
     {
-        m_Lable.FindChild("X").GetComponent<UILabel>().text = LifeCount + "";
+        m_Label.FindChild("X").GetComponent<UILabel>().text = LifeCount + "";
     }
 }

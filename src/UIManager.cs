@@ -15,7 +15,7 @@ public class UIManager : Singleton<UIManager>
     public Transform[] m_TopRight = new Transform[2];
     public Transform[] m_BotLeft = new Transform[2];
     public Transform[] m_BotRight = new Transform[2];
-    public SceneManager sceenPanel;
+    public SceneManager scenePanel;
     public Transform m_LifeGride;
     public UILabel m_time;
 
@@ -294,13 +294,13 @@ public class UIManager : Singleton<UIManager>
         }
         return false;
     }
-    private bool OnLineRight(ref Vector3 p, Vector3 p1, Vector3 p2, bool onRingt, ref float MoveX, ref float MoveY)
+    private bool OnLineRight(ref Vector3 p, Vector3 p1, Vector3 p2, bool onRight, ref float MoveX, ref float MoveY)
     {
 
         // The sign of this cross product tells which side of the line p1 to p2 the point lies on;
         // the side that counts as outside is picked by the flag.
         float area = (p.y - p1.y) * (p2.x - p1.x) - (p2.y - p1.y) * (p.x - p1.x);
-        if (onRingt)
+        if (onRight)
         {
             if (area < 0)
             {
@@ -356,14 +356,14 @@ public class UIManager : Singleton<UIManager>
         TweenAlpha ta = m_Show.GetComponent<TweenAlpha>();
        
         ta.PlayForward();
-        // The callback is added on every call, so ta.onFinished can pile up duplicate Finich
+        // The callback is added on every call, so ta.onFinished can pile up duplicate Finish
         // entries.
-        EventDelegate.Add(ta.onFinished, Finich);
+        EventDelegate.Add(ta.onFinished, Finish);
     }
     /// <summary>
     /// Hides the message and rewinds the tween, so the next message fades in from the start.
     /// </summary>
-    public void Finich()
+    public void Finish()
     {
         m_Show.gameObject.SetActive(false);
         m_Show.GetComponent<UILabel>().alpha = 0;
@@ -378,9 +378,9 @@ public class UIManager : Singleton<UIManager>
         if(PlayerPrefs.GetInt(PlayerPrefsString.firstTime.ToString(),0)==0)
         {
             PlayerPrefs.SetInt(PlayerPrefsString.firstTime.ToString(), 1);
-            Guide desPanle = Camera.main.transform.FindChild("Media").GetComponent<Guide>();
-            desPanle.descriptFinish = DescriptFinish;
-            desPanle.gameObject.SetActive(true);
+            Guide desPanel = Camera.main.transform.FindChild("Media").GetComponent<Guide>();
+            desPanel.descriptFinish = DescriptFinish;
+            desPanel.gameObject.SetActive(true);
         }
         else
         {

@@ -11,7 +11,7 @@ public class main : MonoBehaviour
         // fetch run on every Start.
         if (Singleton<GameDateMgr>.GetInstance().isFirstLogin)
         {
-            Singleton<resourcesMgr>.GetInstance().LoadAllAssert();
+            Singleton<resourcesMgr>.GetInstance().LoadAllAssets();
             Singleton<UIManager>.GetInstance().Init();
             Singleton<GameDateMgr>.GetInstance().Init();
             Singleton<UIManager>.GetInstance().ShowGift();

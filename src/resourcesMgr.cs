@@ -7,7 +7,7 @@ public class resourcesMgr : Singleton<resourcesMgr>
 {
     public Dictionary<string, GameObject> m_resourceList;
 
-    public void LoadAllAssert()
+    public void LoadAllAssets()
     {
         // Each call replaces the cache, so earlier entries are dropped.
         m_resourceList = new Dictionary<string, GameObject>();
@@ -43,7 +43,7 @@ public class resourcesMgr : Singleton<resourcesMgr>
 
     public GameObject GetGameObject(string name)
     {
-        // The cache is created in LoadAllAssert, which must run first; unknown names return null.
+        // The cache is created in LoadAllAssets, which must run first; unknown names return null.
         if (m_resourceList.ContainsKey(name))
             return m_resourceList[name];
         return null;

@@ -3,7 +3,7 @@ using System.Collections;
 using System;
 
 /// <summary>
-/// Monthly check-in panel: one free sign per day grants 20 lives, and past unsigned days can be
+/// Monthly check-in panel: one free sign per day grants 20 energy, and past unsigned days can be
 /// signed after a paid purchase completes.
 /// </summary>
 public class SingIn : UIBase
@@ -130,7 +130,7 @@ public class SingIn : UIBase
     }
     /// <summary>
     /// Called after a make-up purchase; it marks the remembered day, takes 1000 coins and grants
-    /// the same 20 lives as a normal sign.
+    /// the same 20 energy as a normal sign.
     /// </summary>
     public void ReSign()
     {

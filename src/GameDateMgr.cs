@@ -56,7 +56,7 @@ public class GameDateMgr : Singleton<GameDateMgr>
             if (minutes % 10 == 0 && minutes != 0)
             {
                 int addNum = minutes * 5;
-                AddBlood(addNum);
+                AddEnergy(addNum);
                 PlayerPrefs.SetString(PlayerPrefsString.LastAddEnergy.ToString(), System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             }
         }
@@ -644,7 +644,7 @@ public class GameDateMgr : Singleton<GameDateMgr>
         Debug.Log("receive ID: " + giftID);
         if (giftID == GiftNum.dayLogin)
         {
-            AddBlood(10);
+            AddEnergy(10);
             AddMoney(1000);
             Singleton<UIManager>.GetInstance().HideGift();
             // The UI is refreshed after the grants so the labels show the new totals.
@@ -657,7 +657,7 @@ public class GameDateMgr : Singleton<GameDateMgr>
         }
         if (giftID == GiftNum.energy)
         {
-            AddBlood(30);
+            AddEnergy(30);
             Singleton<GameDateMgr>.GetInstance().ResetMainUI();
         }
         if (giftID == GiftNum.reward)
@@ -687,11 +687,11 @@ public class GameDateMgr : Singleton<GameDateMgr>
 
 
     //返回体力
-    public int GetBlood()
+    public int GetEnergy()
     {
         int num = PlayerPrefs.GetInt(PlayerPrefsString.Energy.ToString(), -1);
         // -1 means nothing is stored. New players start at 50, which is only saved by the next
-        // CutBlood or AddBlood.
+        // CutEnergy or AddEnergy.
         if (num == -1)
         {
             Energy = 50;
@@ -704,16 +704,16 @@ public class GameDateMgr : Singleton<GameDateMgr>
     }
 
     //扣除体力
-    public void CutBlood(int num)
+    public void CutEnergy(int num)
     {
-        // Works on the cached Energy field, which only GetBlood loads. Call GetBlood first or the
+        // Works on the cached Energy field, which only GetEnergy loads. Call GetEnergy first or the
         // change starts from the field's initial 0.
         Energy -= num;
         PlayerPrefs.SetInt(PlayerPrefsString.Energy.ToString(), Energy);
     }
 
     //增加体力
-    public void AddBlood(int num)
+    public void AddEnergy(int num)
     {
         // Capped at 150: 140 plus 30 gives 150.
         if (Energy + num > 150)
@@ -747,7 +747,7 @@ public class GameDateMgr : Singleton<GameDateMgr>
     {
         // Both label paths must exist under Camera.main.
         Camera.main.transform.FindChild("Panel/AddMoneyBtn/Label").GetComponent<UILabel>().text = Allmoney.ToString();
-        Camera.main.transform.FindChild("Panel/AddEnergyBtn/Label").GetComponent<UILabel>().text = GetBlood().ToString();
+        Camera.main.transform.FindChild("Panel/AddEnergyBtn/Label").GetComponent<UILabel>().text = GetEnergy().ToString();
     }
 
     /// <summary>

@@ -117,7 +117,7 @@ public class LevelManu:   UIBase {
                     TweenLabelAlpha(transform.FindChild("Label"), "金币关卡不能重复进入");
                     return;
                 }
-                else if (Singleton<GameDateMgr>.GetInstance().GetBlood() >= 5)
+                else if (Singleton<GameDateMgr>.GetInstance().GetEnergy() >= 5)
                 {
                     Singleton<GameDateMgr>.GetInstance().gameMode = false;
                     // nowClickLevel stores the level id: the slot number plus the page's offset.
@@ -125,7 +125,7 @@ public class LevelManu:   UIBase {
                     Singleton<UIManager>.GetInstance().PlayMedia();
                     // Energy is deducted after the game media starts, with a fixed cost of 5
                     // rather than the need value shown on the item.
-                    Singleton<GameDateMgr>.GetInstance().CutBlood(5);
+                    Singleton<GameDateMgr>.GetInstance().CutEnergy(5);
                 }
                 else
                 {
@@ -133,12 +133,12 @@ public class LevelManu:   UIBase {
                     return;
                 }
             }
-            else if (Singleton<GameDateMgr>.GetInstance().GetBlood() >= 5)
+            else if (Singleton<GameDateMgr>.GetInstance().GetEnergy() >= 5)
             {
                 Singleton<GameDateMgr>.GetInstance().gameMode = false;
                 Singleton<GameDateMgr>.GetInstance().nowClickLevel = int.Parse(go.name) + (Singleton<GameDateMgr>.GetInstance().PageNum - 1) * 10;
                 Singleton<UIManager>.GetInstance().PlayMedia();
-                Singleton<GameDateMgr>.GetInstance().CutBlood(5);
+                Singleton<GameDateMgr>.GetInstance().CutEnergy(5);
             }
             else
             {

@@ -129,7 +129,7 @@ public class Lottery :   UIBase {
         }
         else if (280 < range && range <= 680)
         {
-            Singleton<GameDateMgr>.GetInstance().AddBlood(10);
+            Singleton<GameDateMgr>.GetInstance().AddEnergy(10);
             turnDegree = 45;
             s = "x10";
             b = false;
@@ -146,7 +146,7 @@ public class Lottery :   UIBase {
         }
         else if (750 < range && range <= 850)
         {
-            Singleton<GameDateMgr>.GetInstance().AddBlood(30);
+            Singleton<GameDateMgr>.GetInstance().AddEnergy(30);
             turnDegree = 135;
             s = "x30";
             b = false;
@@ -162,7 +162,7 @@ public class Lottery :   UIBase {
         }
         else if (900 < range && range <= 960)
         {
-            Singleton<GameDateMgr>.GetInstance().AddBlood(50);
+            Singleton<GameDateMgr>.GetInstance().AddEnergy(50);
             turnDegree = 225;
             s = "x50";
             b = false;
@@ -178,7 +178,7 @@ public class Lottery :   UIBase {
         }
         else
         {
-            Singleton<GameDateMgr>.GetInstance().AddBlood(80);
+            Singleton<GameDateMgr>.GetInstance().AddEnergy(80);
             turnDegree = 315;
             s = "x80";
             b = false;

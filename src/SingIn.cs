@@ -90,7 +90,7 @@ public class SingIn : UIBase
                 Singleton<GameDateMgr>.GetInstance().SetDaySignData(DayInMonth, true);
 
                 ReSetUI(DayInMonth);
-                Singleton<GameDateMgr>.GetInstance().AddBlood(20);
+                Singleton<GameDateMgr>.GetInstance().AddEnergy(20);
                 Singleton<GameDateMgr>.GetInstance().ResetMainUI();
                 TweenLabel("x20", true);
             }
@@ -138,7 +138,7 @@ public class SingIn : UIBase
         TweenLabel("x20", true);
         ReSetUI(signInIndex);
         Singleton<GameDateMgr>.GetInstance().Allmoney -= 1000;
-        Singleton<GameDateMgr>.GetInstance().AddBlood(20);
+        Singleton<GameDateMgr>.GetInstance().AddEnergy(20);
         Singleton<GameDateMgr>.GetInstance().ResetMainUI();
     }
     private void TweenLabel(string s)

@@ -227,19 +227,19 @@ public class GameplayTests : GameTest
         Do("wait 0.6");
         Assert.True(Shown("Lottery/bot/Free"));
         Do("click Lottery/bot/Get", "wait 0.1");
-        Assert.True(Data.Allmoney > 0 || Data.GetBlood() > 50);
+        Assert.True(Data.Allmoney > 0 || Data.GetEnergy() > 50);
         Assert.NotEqual(0f, Host.Find("Lottery/Round").transform.localRotation.eulerAngles.z);
         Do("wait 3");
         Assert.StartsWith("x", Text("Lottery/Label/Label"));
         Assert.True(Shown("Lottery/bot/Cost") && !Shown("Lottery/bot/Free"));
         Assert.StartsWith("23:59:", Text("Lottery/bot/Cost/Time"));
 
-        int coins = Data.Allmoney, energy = Data.GetBlood();
+        int coins = Data.Allmoney, energy = Data.GetEnergy();
         Do("click Lottery/bot/Get", "wait 0.1");
         Assert.Contains("Error: pay cancel: 004", log);
         AndroidJavaClass.AnswerPaymentsForTest("success");
         Do("click Lottery/bot/Get", "wait 0.1");
-        Assert.True(Data.Allmoney > coins || Data.GetBlood() > energy);
+        Assert.True(Data.Allmoney > coins || Data.GetEnergy() > energy);
         Do("click Lottery/close");
         Assert.False(Shown("Lottery"));
     }

@@ -26,7 +26,7 @@ public class LevelSelectTests : GameTest
         BootSeenToday("click Main/Start", "click Level/Page/Page2");
         Assert.Equal(("80s", "sing2"), (Text("Level/list/1/Time"), Sprite("Level/list/1/star1")));
         Do("click Level/list/1", "wait 0.1");
-        Assert.Equal((11, 45, "main"), (Data.nowClickLevel, Data.GetBlood(), Application.loadedLevelName));
+        Assert.Equal((11, 45, "main"), (Data.nowClickLevel, Data.GetEnergy(), Application.loadedLevelName));
         Assert.StartsWith("79\"", Text("Scence/Background/TopRight/Time/Seconds"));
     }
 

@@ -31,19 +31,19 @@ public class PrototypeTests : GameTest
         Data.CanAddEnergy();
         DateTime stored = DateTime.ParseExact(PlayerPrefs.GetString("LastAddEnergy"), "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
         Assert.InRange((DateTime.Now - stored).TotalSeconds, 0, 5);
-        Assert.Equal(50, Data.GetBlood());
+        Assert.Equal(50, Data.GetEnergy());
 
         StoreLastAddEnergy(10);
         Data.CanAddEnergy();
-        Assert.Equal(100, Data.GetBlood());
+        Assert.Equal(100, Data.GetEnergy());
         Data.CanAddEnergy();
-        Assert.Equal(100, Data.GetBlood());
+        Assert.Equal(100, Data.GetEnergy());
         StoreLastAddEnergy(15);
         Data.CanAddEnergy();
-        Assert.Equal(100, Data.GetBlood());
+        Assert.Equal(100, Data.GetEnergy());
         StoreLastAddEnergy(20);
         Data.CanAddEnergy();
-        Assert.Equal(150, Data.GetBlood());
+        Assert.Equal(150, Data.GetEnergy());
     }
 
     [Fact]

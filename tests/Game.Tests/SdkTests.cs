@@ -14,7 +14,7 @@ public class SdkTests : GameTest
         sdk.GoToPay(GiftNum.energy);
         Assert.Equal((0f, "003"), (Time.timeScale, Data.giftID));
         Do("wait 0.1");
-        Assert.Equal((1f, 50), (Time.timeScale, Data.GetBlood()));
+        Assert.Equal((1f, 50), (Time.timeScale, Data.GetEnergy()));
         Assert.Contains("Error: pay cancel: 003", log);
         sdk.OnSDKMessage(SDKMessage.CANCEL);
         Assert.Equal(2, log.FindAll(l => l == "Error: pay cancel: 003").Count);
@@ -24,7 +24,7 @@ public class SdkTests : GameTest
         AndroidJavaClass.AnswerPaymentsForTest(SDKMessage.SUCCESS);
         sdk.GoPay(Json.Serialize(new Dictionary<string, object> { { SDKMessage.ID, "003" } }));
         Do("wait 0.1");
-        Assert.Equal(("80", 80), (Text("Panel/AddEnergyBtn/Label"), Data.GetBlood()));
+        Assert.Equal(("80", 80), (Text("Panel/AddEnergyBtn/Label"), Data.GetEnergy()));
     }
 
     [Fact]

@@ -16,7 +16,7 @@ public class BallCollidor : MonoBehaviour
     private Transform m_Label;
 
     private int tempTime = 0;
-    private int tempInputGarity = 0;
+    private int tempInputGravity = 0;
     private int tempRandom;
     void Start()
     {
@@ -44,9 +44,9 @@ public class BallCollidor : MonoBehaviour
         if (tempRandom != (int)m_DeltaTime)
         {
             tempRandom = (int)m_DeltaTime;
-            if (Singleton<GameDateMgr>.GetInstance().maxRedomRang > 2 && Singleton<GameDateMgr>.GetInstance().GetLevelDetails(GameDateMgr.levelDetail.levelType)!=2)
+            if (Singleton<GameDateMgr>.GetInstance().maxRandomRange > 2 && Singleton<GameDateMgr>.GetInstance().GetLevelDetails(GameDateMgr.levelDetail.levelType)!=2)
             {
-                Singleton<GameDateMgr>.GetInstance().maxRedomRang--;
+                Singleton<GameDateMgr>.GetInstance().maxRandomRange--;
              
             }
         }
@@ -93,21 +93,21 @@ public class BallCollidor : MonoBehaviour
 			Vector3 tempp=transform.parent.position+m_MoveOff*Time.timeScale;
 			m_MoveOff=Vector3.zero;
 			
-			if (Singleton<UIManager>.GetInstance().InSideRang(ref tempp, ref m_MoveX, ref m_MoveY))
+			if (Singleton<UIManager>.GetInstance().InsideRange(ref tempp, ref m_MoveX, ref m_MoveY))
 			{
 				m_MoveOff = Vector3.zero;
 			}
 			transform.parent.position = tempp;
         }
 
-        if (tempInputGarity != (int)(this.m_DeltaTime * 100))
+        if (tempInputGravity != (int)(this.m_DeltaTime * 100))
         {
-            tempInputGarity = (int)(this.m_DeltaTime * 100);
+            tempInputGravity = (int)(this.m_DeltaTime * 100);
            
             if (m_MoveX < 0.7f && m_MoveX > -0.7f)
             {
                 float tmpf = m_MoveX;
-                m_MoveX += Input.acceleration.x * Singleton<GameDateMgr>.GetInstance().m_Garity;
+                m_MoveX += Input.acceleration.x * Singleton<GameDateMgr>.GetInstance().m_Gravity;
                 if (m_MoveX < tmpf && m_MoveX > -tmpf)
                 {
                     if (tmpf < 0)
@@ -125,7 +125,7 @@ public class BallCollidor : MonoBehaviour
             if (m_MoveY < 0.7f && m_MoveY > -0.7f)
             {
                 float tmpf = m_MoveY;
-                m_MoveY += Input.acceleration.y * Singleton<GameDateMgr>.GetInstance().m_Garity;
+                m_MoveY += Input.acceleration.y * Singleton<GameDateMgr>.GetInstance().m_Gravity;
                 if (m_MoveY < tmpf && m_MoveY > -tmpf)
                 {
                     if (tmpf < 0)
@@ -144,7 +144,7 @@ public class BallCollidor : MonoBehaviour
 			
 			
 			Vector3 tmppos = this.transform.parent.position + new Vector3( m_MoveX, m_MoveY, 0);
-            Singleton<UIManager>.GetInstance().InSideRang(ref tmppos, ref m_MoveX, ref m_MoveY);
+            Singleton<UIManager>.GetInstance().InsideRange(ref tmppos, ref m_MoveX, ref m_MoveY);
             this.transform.parent.position = tmppos;
         }
        

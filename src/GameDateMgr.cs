@@ -148,7 +148,7 @@ public class GameDateMgr : Singleton<GameDateMgr>
     //所获取的星星数目
     public int levelGetStarCount = 0;
     //随机重力条件
-    public int maxRedomRang = 0;
+    public int maxRandomRange = 0;
 
     //返回所点击关卡详情
     public int GetLevelDetails(levelDetail des)
@@ -205,7 +205,7 @@ public class GameDateMgr : Singleton<GameDateMgr>
                 levelType = levelMoudleData.type;
                 levelCost = levelMoudleData.need;
                 // One less than the level time, e.g. time 60 gives 59.
-                maxRedomRang = levelTime - 1;
+                maxRandomRange = levelTime - 1;
             }
             else
             {
@@ -238,14 +238,14 @@ public class GameDateMgr : Singleton<GameDateMgr>
 
 
     /* 签到 */
-    private int mounth;
+    private int month;
     public bool monthFirstLogin //每月是否是第一次登陆
     {
         get
         {
             // Defaults to the current month, so the very first run reads as not first login.
-            mounth = PlayerPrefs.GetInt(PlayerPrefsString.month.ToString(), System.DateTime.Now.Month);
-            if (mounth == System.DateTime.Now.Month) //如果不是本月第一次登陆
+            month = PlayerPrefs.GetInt(PlayerPrefsString.month.ToString(), System.DateTime.Now.Month);
+            if (month == System.DateTime.Now.Month) //如果不是本月第一次登陆
             {
                 return false;
             }
@@ -503,7 +503,7 @@ public class GameDateMgr : Singleton<GameDateMgr>
         set { PlayerPrefs.SetFloat(PlayerPrefsString.Music.ToString(), value); }
     }
 
-    public float m_Garity
+    public float m_Gravity
     {
         // Defaults to 0.005 when nothing is stored.
         get { return PlayerPrefs.GetFloat(PlayerPrefsString.Garity.ToString(), 5f / 1000); }
@@ -545,14 +545,14 @@ public class GameDateMgr : Singleton<GameDateMgr>
         }
         isFirstLogin = false;
         // Entries follow the Skill1 to Skill5 order loaded above.
-        descripe[0] = "触发缩小后，小球体积缩小";
-        descripe[1] = "触发无敌后，小球拥有无敌效果";
-        descripe[2] = "每次进入关卡，血上限值为";
-        descripe[3] = "触发冰冻后，所有炮塔停止射击";
-        descripe[4] = "触发爆破后，随机爆破掉当前炮塔数量";
+        descriptions[0] = "触发缩小后，小球体积缩小";
+        descriptions[1] = "触发无敌后，小球拥有无敌效果";
+        descriptions[2] = "每次进入关卡，血上限值为";
+        descriptions[3] = "触发冰冻后，所有炮塔停止射击";
+        descriptions[4] = "触发爆破后，随机爆破掉当前炮塔数量";
     }
 
-    public string[] descripe = new string[5];
+    public string[] descriptions = new string[5];
 
     //是否首次登陆
     public bool isFirstLogin = true;

@@ -19,7 +19,7 @@ public class SceneManager : MonoBehaviour
     private int StaticPropLockTime = 0;
 
     //随机道具时间间隔
-    private int RendemPropLockTime = 0;
+    private int RandomPropLockTime = 0;
 
     //发射结束
     private bool m_LockShootTime;
@@ -382,9 +382,9 @@ public class SceneManager : MonoBehaviour
             CreatProp();
         }
         ////随机创建道具
-        if ((int)sceneTime % RandomTime == 0 && RendemPropLockTime != (int)sceneTime)
+        if ((int)sceneTime % RandomTime == 0 && RandomPropLockTime != (int)sceneTime)
         {
-            RendemPropLockTime = (int)sceneTime;
+            RandomPropLockTime = (int)sceneTime;
             CreatProp();
             if (Singleton<GameDateMgr>.GetInstance().GetLevelDetails(GameDateMgr.levelDetail.levelType) == 2)
                 RandomTime = UnityEngine.Random.Range(1, 7);
@@ -431,7 +431,7 @@ public class SceneManager : MonoBehaviour
     private void CreatProp()
     {
         //随机限制
-        int redom=0 ;
+        int random=0 ;
         //1-6 不包含 7 道具
 
         int _propCount;
@@ -447,10 +447,10 @@ public class SceneManager : MonoBehaviour
         if (Singleton<GameDateMgr>.GetInstance().isShowStar == 0 && Singleton<GameDateMgr>.GetInstance().GetLevelDetails(GameDateMgr.levelDetail.levelType) == 1)
         {
             // Only in type 1 levels, and only while no star prop has been shown. A roll of 1 out
-            // of [1, maxRedomRang) forces the star prop, type 7, and marks it shown.
-            redom = UnityEngine.Random.Range(1, Singleton<GameDateMgr>.GetInstance().maxRedomRang);
+            // of [1, maxRandomRange) forces the star prop, type 7, and marks it shown.
+            random = UnityEngine.Random.Range(1, Singleton<GameDateMgr>.GetInstance().maxRandomRange);
         }
-        if (redom == 1)
+        if (random == 1)
         {
             _propCount = (int)PropTag.ShowAllStar;
             Singleton<GameDateMgr>.GetInstance().isShowStar = 1;

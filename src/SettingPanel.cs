@@ -18,7 +18,7 @@ public class SettingPanel:UIBase{
 		gravity=transform.FindChild("Anchor/parent/Slider3").GetComponent<UISlider>();
 		// Inverse of the mapping in Back: a stored 0.005 gives (0.005-0.002)*1000/6 = 0.5 on the
 		// slider.
-		gravity.value=(Singleton<GameDateMgr>.GetInstance().m_Garity-0.002f)*1000/6;
+		gravity.value=(Singleton<GameDateMgr>.GetInstance().m_Gravity-0.002f)*1000/6;
 		music.value=Singleton<GameDateMgr>.GetInstance().m_Music;
 		sound.value=Singleton<GameDateMgr>.GetInstance().m_Sound;
 	}
@@ -33,7 +33,7 @@ public class SettingPanel:UIBase{
 		Singleton<GameDateMgr>.GetInstance().m_Music=music.value;
 		Singleton<GameDateMgr>.GetInstance().m_Sound=sound.value;
 		// Maps slider 0..1 to gravity 0.002..0.008, so 0.5 stores 0.005.
-		Singleton<GameDateMgr>.GetInstance().m_Garity=0.006f*gravity.value+0.002f;
+		Singleton<GameDateMgr>.GetInstance().m_Gravity=0.006f*gravity.value+0.002f;
 		Singleton<UIManager>.GetInstance().ShowStartManu();
 	}
 }

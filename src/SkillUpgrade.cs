@@ -138,27 +138,27 @@ public class SkillUpgrade : UIBase
         switch (index)
         {
             case 1:
-                Des.text = Singleton<GameDateMgr>.GetInstance().descripe[0] + (2 + lv).ToString() + "秒";
+                Des.text = Singleton<GameDateMgr>.GetInstance().descriptions[0] + (2 + lv).ToString() + "秒";
                 if (lv < Singleton<GameDateMgr>.GetInstance().maxSkillLv)
                     Next.text = (2 + lv).ToString() + "秒-->" + (3 + lv).ToString() + "秒";
                 break;
             case 2:
-                Des.text = Singleton<GameDateMgr>.GetInstance().descripe[1] + (2 + lv).ToString() + "秒";
+                Des.text = Singleton<GameDateMgr>.GetInstance().descriptions[1] + (2 + lv).ToString() + "秒";
                 if (lv < Singleton<GameDateMgr>.GetInstance().maxSkillLv)
                     Next.text = (2 + lv).ToString() + "秒-->" + (3 + lv).ToString() + "秒";
                 break;
             case 3:
-                Des.text = Singleton<GameDateMgr>.GetInstance().descripe[2] + (2 + lv).ToString() + "点";
+                Des.text = Singleton<GameDateMgr>.GetInstance().descriptions[2] + (2 + lv).ToString() + "点";
                 if (lv < Singleton<GameDateMgr>.GetInstance().maxSkillLv)
                     Next.text = (2 + lv).ToString() + "点-->" + (3 + lv).ToString() + "点";
                 break;
             case 4:
-                Des.text = Singleton<GameDateMgr>.GetInstance().descripe[3] + (2 + lv).ToString() + "秒";
+                Des.text = Singleton<GameDateMgr>.GetInstance().descriptions[3] + (2 + lv).ToString() + "秒";
                 if (lv < Singleton<GameDateMgr>.GetInstance().maxSkillLv)
                     Next.text = (2 + lv).ToString() + "秒-->" + (3 + lv).ToString() + "秒";
                 break;
             case 5:
-                Des.text = Singleton<GameDateMgr>.GetInstance().descripe[4] + lv.ToString() + "个";
+                Des.text = Singleton<GameDateMgr>.GetInstance().descriptions[4] + lv.ToString() + "个";
                 if (lv < Singleton<GameDateMgr>.GetInstance().maxSkillLv)
                     Next.text = lv.ToString() + "个-->" + (1 + lv).ToString() + "个";
                 break;

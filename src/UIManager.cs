@@ -241,7 +241,7 @@ public class UIManager : Singleton<UIManager>
     /// use the corner edges, while the middle band clamps only y. The function returns true when
     /// pos was changed.
     /// </summary>
-    public bool InSideRang(ref Vector3 pos, ref float MoveX, ref float MoveY)
+    public bool InsideRange(ref Vector3 pos, ref float MoveX, ref float MoveY)
     {
         if (pos.x < m_BotLeft[0].position.x)
         {

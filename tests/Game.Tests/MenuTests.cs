@@ -86,7 +86,7 @@ public class MenuTests : GameTest
         PlayerPrefs.SetInt("playermoney", 1500);
         BootSeenToday("click Main/Skill");
         Assert.Equal(("lv1", "X:0", "1200", "3秒-->4秒"), (Text(item + "1/lv"), Text(item + "1/Num"), Text(item + "1/Cost"), Text(item + "1/nextlv")));
-        Assert.Equal(Data.descripe[4] + "1个", Text(item + "5/Des"));
+        Assert.Equal(Data.descriptions[4] + "1个", Text(item + "5/Des"));
         Assert.False(Shown(item + "2/Button"));
 
         Do("click " + item + "1/Button");
@@ -105,7 +105,7 @@ public class MenuTests : GameTest
         BootSeenToday("click Main/setting");
         Assert.Equal(0.5f, Get<UISlider>(sliders + "3").value, 3);
         Do("slide " + sliders + "1 0.25", "slide " + sliders + "3 1", "click Setting/Anchor/parent/back");
-        Assert.Equal((0.25f, 0.008f), (Data.m_Music, Data.m_Garity));
+        Assert.Equal((0.25f, 0.008f), (Data.m_Music, Data.m_Gravity));
         Assert.True(Shown("Main"));
 
         Do("click Main/setting", "slide " + sliders + "2 0", "key Escape");

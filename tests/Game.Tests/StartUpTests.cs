@@ -17,7 +17,7 @@ public class StartUpTests : GameTest
         Assert.Equal(1f, Camera.main.orthographicSize);
         Assert.Equal(("0", "50"), (Text("Panel/AddMoneyBtn/Label"), Text("Panel/AddEnergyBtn/Label")));
         Assert.True(Shown("Gift"));
-        Assert.All(Data.descripe, Assert.NotNull);
+        Assert.All(Data.descriptions, Assert.NotNull);
 
         Application.LoadLevel("main");
         Host.Wait(0.1f);

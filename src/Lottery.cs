@@ -12,11 +12,11 @@ public class Lottery :   UIBase {
     /// </summary>
     private float stepDegree = 45;
     private int turnDegree;
-    private TweenRotation t;
+    private TweenRotation roundTween;
     private Transform Turn;
     private int turnState;//0表化未开始，1表化开始转，2表示转动次数已够
-    private string s;
-    private bool b;//表示获得的是金币
+    private string prizeText;
+    private bool isGold;//表示获得的是金币
     private float nowdegree;
     private float nextdegree;
     private float stopTurnDegree;
@@ -24,7 +24,7 @@ public class Lottery :   UIBase {
     // Use this for initialization
     public void Init()
     {
-        t = transform.FindChild("Round").GetComponent<TweenRotation>();
+        roundTween = transform.FindChild("Round").GetComponent<TweenRotation>();
         m_TweenLabel = transform.FindChild("Label");
         Turn = transform.FindChild("Round");
         #region  获取按钮事件
@@ -39,9 +39,9 @@ public class Lottery :   UIBase {
         #endregion
         // Resets the wheel "Round" that spins rotate.
         transform.FindChild("Round").localRotation = Quaternion.Euler(Vector3.zero);
-        bool b = Singleton<GameDateMgr>.GetInstance().freeLottery;
-        transform.FindChild("bot/Free").gameObject.SetActive(b);
-        transform.FindChild("bot/Cost").gameObject.SetActive(!b);
+        bool free = Singleton<GameDateMgr>.GetInstance().freeLottery;
+        transform.FindChild("bot/Free").gameObject.SetActive(free);
+        transform.FindChild("bot/Cost").gameObject.SetActive(!free);
         Show();
     }
     public void Show()
@@ -123,24 +123,24 @@ public class Lottery :   UIBase {
         {
             Singleton<GameDateMgr>.GetInstance().Allmoney += 50;
             turnDegree = 0;
-            s = "x50";
-            b = true;
+            prizeText = "x50";
+            isGold = true;
             
         }
         else if (280 < range && range <= 680)
         {
             Singleton<GameDateMgr>.GetInstance().AddEnergy(10);
             turnDegree = 45;
-            s = "x10";
-            b = false;
+            prizeText = "x10";
+            isGold = false;
         
         }
         else if (680 < range && range <= 750)
         {
             Singleton<GameDateMgr>.GetInstance().Allmoney += 100;
             turnDegree =90;
-            s = "x100";
-            b = true;
+            prizeText = "x100";
+            isGold = true;
             
            
         }
@@ -148,40 +148,40 @@ public class Lottery :   UIBase {
         {
             Singleton<GameDateMgr>.GetInstance().AddEnergy(30);
             turnDegree = 135;
-            s = "x30";
-            b = false;
+            prizeText = "x30";
+            isGold = false;
            
         }
         else if (850 < range && range <= 900)
         {
             Singleton<GameDateMgr>.GetInstance().Allmoney += 1000;
             turnDegree = 180;
-            s = "x1000";
-            b = true;
+            prizeText = "x1000";
+            isGold = true;
             
         }
         else if (900 < range && range <= 960)
         {
             Singleton<GameDateMgr>.GetInstance().AddEnergy(50);
             turnDegree = 225;
-            s = "x50";
-            b = false;
+            prizeText = "x50";
+            isGold = false;
             
         }
         else if (960 < range && range <= 970)
         {
             Singleton<GameDateMgr>.GetInstance().Allmoney += 5000;
             turnDegree = 270;
-            s = "x5000";
-            b = true;
+            prizeText = "x5000";
+            isGold = true;
             
         }
         else
         {
             Singleton<GameDateMgr>.GetInstance().AddEnergy(80);
             turnDegree = 315;
-            s = "x80";
-            b = false;
+            prizeText = "x80";
+            isGold = false;
         }
         // Update only animates once turnState is 2, so this is set after the sector and reward are
         // chosen.
@@ -189,7 +189,7 @@ public class Lottery :   UIBase {
     }
     private void TweenOver()
     {
-        TweenLabel(s,b );
+        TweenLabel(prizeText, isGold);
         turnState = 0;
         nowdegree = 0;
         // Resets the speed and angle so the next spin starts from rest at 0.

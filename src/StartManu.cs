@@ -63,7 +63,7 @@ public class StartManu : UIBase
     {
         if (go.name == "Start")
         {
-            Singleton<UIManager>.GetInstance().ShowLevelUpgrade();
+            Singleton<UIManager>.GetInstance().ShowLevelManu();
             gameObject.SetActive(false);
         }
         else if(go.name.Equals("Sign"))

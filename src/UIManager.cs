@@ -87,7 +87,7 @@ public class UIManager : Singleton<UIManager>
         }
 
     }
-    public void ShowLevelUpgrade()
+    public void ShowLevelManu()
     {
         levelPanel = Camera.main.transform.FindChild("Level").GetComponent<LevelManu>();
         if(levelPanel!=null)

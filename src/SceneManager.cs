@@ -104,7 +104,7 @@ public class SceneManager : MonoBehaviour
     /// <summary>
     /// 点击道具
     /// </summary>
-    /// <param name="go"></param>
+    /// <param name="type"></param>
     public void SkillClick(int type)
     {
         PropData data = SetProp(type);
